@@ -1,0 +1,11 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Each takes no arguments and returns nothing; invoking one while null throws.
+/// </summary>
+public delegate void VictoryHandle();
+public delegate void UIUpdateDataHandle();
+public delegate void ObstacleBrickHandle();
+public delegate void TurnOfEndHander();

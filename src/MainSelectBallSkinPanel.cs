@@ -1,0 +1,79 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MainSelectBallSkinPanel : UIPanel
+{
+
+
+    private static MainSelectBallSkinPanel instance;
+    [Header("关闭按钮")]
+    public Button btn_Close;
+
+    public List<MainBallSkinItem> list_BallSkinItem = new List<MainBallSkinItem>();
+   
+
+    [Header("父物体")]
+    public RectTransform scollViewParent;
+
+    [Header("预制体")]
+    public MainBallSkinItem mainBallSkinItem;
+
+    public static MainSelectBallSkinPanel Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
+
+    void Awake()
+    {
+        // Set in Awake so items can reach the list through Instance once OnStart builds them.
+        instance = this;
+    }
+    public override void OnStart()
+    {
+        btn_Close.onClick.AddListener(ListenerClose);
+        LoadData();
+    }
+
+    public void ListenerClose()
+    {
+        gameObject.SetActive(false);
+    }
+
+    private void LoadData()
+    {
+        string[,] array = MainGameLoadData.Instance.ballskinArray;
+        int row = array.GetLength(0);
+        int column = array.GetLength(1);
+        string id_icon, skin_name, id_ball, txtbtn;
+        int price, totalwin;
+        string id_btn, id_btn2, is_money, imgScale;
+        // Rows 0–2 are headers. Columns: icon, name, initial state, button text, price, totalwin,
+        // button sprites, is_money, scale sprite.
+        for (int i = 3; i < row; i++)
+        {
+            id_icon = array[i, 0];
+            skin_name = array[i, 1];
+            id_ball = array[i, 2];
+            txtbtn = array[i, 3];
+            price = System.Convert.ToInt32(array[i, 4]);
+            totalwin = System.Convert.ToInt32(array[i, 5]);
+            id_btn = array[i, 6];
+            id_btn2 = array[i, 7];
+            is_money = array[i, 8];
+            imgScale = array[i, 9];
+            BallSkin ballskin = new BallSkin(id_icon, skin_name, id_ball, txtbtn, price, totalwin, id_btn, id_btn2, is_money, imgScale);
+            MainBallSkinItem item = Instantiate<MainBallSkinItem>(mainBallSkinItem, scollViewParent);
+            item.ballSkin = ballskin;
+            item.OnStart();
+
+            // Items are added after OnStart; an item calling ListenerUered during its own OnStart
+            // sees only earlier skins.
+            list_BallSkinItem.Add(item);
+        }
+    }
+
+}
