@@ -9,3 +9,5 @@ public delegate void VictoryHandle();
 public delegate void UIUpdateDataHandle();
 public delegate void ObstacleBrickHandle();
 public delegate void TurnOfEndHander();
+//看完视频的回调
+public delegate void CallBackCompleteViewVideo();

@@ -1,16 +1,12 @@
-using Common;
-using Data.Config;
 using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Tayx.Graphy.Graph;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public delegate void CallBackHandler(float vall);
-public delegate void ObstacleBrickHandle();
 public delegate void ActivatedNext();
 
 public class GameManager : MonoBehaviour

@@ -472,7 +472,7 @@ public class Item : UnityEngine.MonoBehaviour
 	/// bounds-checked against the 30 × 12 board first. A UnityEngine.Object in a condition is false
 	/// when it is null or destroyed.
 	/// </summary>
-	private void JudgeCanHide(int row, int col)
+	public void JudgeCanHide(int row, int col)
 	{
 		if (row - 1 >= 0 && col - 1 >= 0 && InitBall.instance.all_Item[row - 1, col - 1])
 		{

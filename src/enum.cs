@@ -362,3 +362,31 @@ public enum ItemType
     //冻结小方块
     iceTinyBrick
 }
+
+// 砖块占用的格子范围
+public enum Area
+{
+    no,
+    row1col1,
+    row1col2,
+    row1col3,
+    row1col4,
+    row1col5,
+    row2col1,
+    row2col2,
+    row3col1,
+    row4col1,
+    row5col1
+}
+
+// 无尽模式小球的难度等级
+public enum BallGrade
+{
+    no,
+    one,
+    two,
+    three,
+    four,
+    five,
+    end
+}

@@ -1,0 +1,27 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from a fresh engine, with PlayerPrefs in a temporary file and the
+/// printed output collected.</summary>
+public abstract class EngineTest : IDisposable
+{
+    protected readonly StringWriter output = new StringWriter();
+    readonly string prefs = Path.Combine(Path.GetTempPath(), "bouncyball-" + Guid.NewGuid() + ".json");
+
+    protected EngineTest()
+    {
+        Environment.SetEnvironmentVariable("BOUNCYBALL_PREFS", prefs);
+        Host.Output = output;
+        Host.Reset();
+    }
+
+    public void Dispose()
+    {
+        Host.Output = Console.Out;
+        File.Delete(prefs);
+    }
+}
