@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -14,12 +15,13 @@ public abstract class EngineTest : IDisposable
 
     protected EngineTest()
     {
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Environment.SetEnvironmentVariable("BOUNCYBALL_PREFS", prefs);
         Host.Output = output;
         Host.Reset();
     }
 
-    public void Dispose()
+    public virtual void Dispose()
     {
         Host.Output = Console.Out;
         File.Delete(prefs);

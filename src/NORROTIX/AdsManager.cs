@@ -82,8 +82,8 @@ namespace NORROTIX
             else AdsAndroid.JumpToUserAgreementView();
         }
 
-        //插件返回视频播放结果
-        public void OnVideoPlayOver(string code)
+        //插件返回的视频播放结果
+        public void VideoPlayOverCallBack(string code)
         {
             if (VideoPlayOver != null)
             {

@@ -43,7 +43,7 @@ namespace NORROTIX
         //插件回调：视频播放结束
         private void OnVideoPlayOver(string data)
         {
-            AdsManager.Instance.OnVideoPlayOver(GetCode(data));
+            AdsManager.Instance.VideoPlayOverCallBack(GetCode(data));
         }
 
         private string GetCode(string data)

@@ -47,6 +47,15 @@ namespace UnityEngine
         public static event Action Resetting;
 
         public static void RegisterScene(string name, Action build) => scenes[name] = build;
+        /// <summary>The live root objects, in the order they were made.</summary>
+        public static IEnumerable<GameObject> Roots
+        {
+            get
+            {
+                foreach (GameObject go in objects.ToArray())
+                    if (!go.destroyed && go.mode == Mode.Live && go.transform.parent == null) yield return go;
+            }
+        }
         /// <summary>A prefab that Resources.Load&lt;GameObject&gt;(path) returns, built on first load.</summary>
         public static void RegisterPrefab(string path, Func<GameObject> build) => Resources.prefabs[path] = build;
 

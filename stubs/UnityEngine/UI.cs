@@ -69,17 +69,40 @@ namespace UnityEngine.UI
         public class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         bool m_IsOn;
+        ToggleGroup m_Group;
+
+        /// <summary>In a group, turning one on turns the others off, and the last one on stays on.</summary>
+        public ToggleGroup group
+        {
+            get => m_Group;
+            set
+            {
+                m_Group?.toggles.Remove(this);
+                m_Group = value;
+                value?.toggles.Add(this);
+            }
+        }
+
         /// <summary>onValueChanged fires only when the value changes.</summary>
         public bool isOn
         {
             get => m_IsOn;
             set
             {
-                if (value == m_IsOn) return;
+                if (value == m_IsOn || !value && m_Group != null && !m_Group.allowSwitchOff && !m_Group.toggles.Exists(t => t != this && t.m_IsOn)) return;
                 m_IsOn = value;
+                if (value && m_Group != null)
+                    foreach (Toggle other in m_Group.toggles.ToArray())
+                        if (other != this) other.isOn = false;
                 onValueChanged.Invoke(value);
             }
         }
+    }
+
+    public class ToggleGroup : MonoBehaviour
+    {
+        public bool allowSwitchOff;
+        internal readonly List<Toggle> toggles = new List<Toggle>();
     }
 }
 
