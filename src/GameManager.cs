@@ -285,6 +285,7 @@ public class GameManager : MonoBehaviour
         ChangeBallSkin();
         UpdateNamePosition(ori_Pos.position, txt_ballPos, offset);
         UpdateBallCount(ball_List.Count);
+        MScoreSequenceInit();
         speedUp = new SpeedUp();
         speedUp.OnInitAni(speed_Image);
         waringAni.OnStart();

@@ -19,6 +19,7 @@ public abstract class EngineTest : IDisposable
         Environment.SetEnvironmentVariable("BOUNCYBALL_PREFS", prefs);
         Host.Output = output;
         Host.Reset();
+        UnityEngine.Random.InitState(1);
     }
 
     public virtual void Dispose()

@@ -43,7 +43,8 @@ public class MenuTests : StartTest
         Run("click btnEvent(Clone)#1", "wait 0.1");
         Assert.Equal(19, PlayerPrefs.GetInt("energyCount"));
         Assert.Equal(1, PlayerPrefs.GetInt("currentLevel"));
-        Assert.Contains("Main", Printed.Split('\n').Last(l => l.Contains("Main")));
+        Assert.Equal(Scenes.Main, Host.ActiveScene);
+        Assert.Equal("Level 1", Shown("GameBtn/currentLevel"));
     }
 
     [Fact]

@@ -6,12 +6,12 @@ using UnityEngine.UI;
 
 namespace Player
 {
-    static class MenuScene
+    public static class MenuScene
     {
         /// <summary>The levels shipped in Resources/Level.</summary>
         public const int Levels = 3;
 
-        public static void Create()
+        internal static void Create()
         {
             new GameObject("PlayerPrefsMgr").AddComponent<PlayerPrefsMgr>();
             new GameObject("GetTotalLevel").AddComponent<GetTotalLevel>().maxLevel = Levels;

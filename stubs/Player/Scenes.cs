@@ -11,6 +11,8 @@ namespace Player
         {
             Host.RegisterScene(Launch, () => new GameObject("Launch").AddComponent<global::Launch>().timer = 2);
             Host.RegisterScene(Menu, MenuScene.Create);
+            Host.RegisterScene(Main, MainScene.Create);
+            Prefabs.Register();
         }
     }
 }
