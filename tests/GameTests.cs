@@ -184,6 +184,7 @@ public class GameTests : LevelTest
         PlayToWin();
         int reward = Game.panel_Won.GetComponent<WonPanel>().addDiamondCount;
         Assert.True(reward > 0);
+        Assert.Contains("[SDK] NORROTIXPlug.showBanner(1)", Printed);
         Run("click getDiamond_btn");
         Assert.Equal(reward, Diamonds);
         Run("click nextLevel_Btn", "wait 0.1");

@@ -156,7 +156,7 @@ namespace Player
             foreach (string button in new[] { "nextLevel_Btn", "back_Btn", "restart_Btn" })
                 Build.Set(won, button, Build.Button(won.mainPanel, button));
             won.getDiamond_btn = Build.Button(won.diamondPanel, "getDiamond_btn");
-            won.getMultipleDiamond_btn = Build.Button(won.diamondPanel, "getMultipleDiamond_btn");
+            won.getMultipleDiamond_btn = Pulse(Build.Button(won.diamondPanel, "getMultipleDiamond_btn"));
             won.menuPanel = Title<ExitTitle>(won.transform, "menuPanel", 0).gameObject;
             won.RestartPanel = Title<RestartTitle>(won.transform, "RestartPanel", 0).gameObject;
             won.energyPanel = energyShop;
@@ -177,7 +177,7 @@ namespace Player
             Transform reward = (fail.diamondPanel = Build.Node("diamondPanel", fail.transform)).transform;
             Transform main = (fail.mainPanel = Build.Node("mainPanel", fail.transform)).transform;
             fail.m_btnNormalReward = Build.Button(reward, "m_btnNormalReward");
-            fail.m_btnViewMovieReward = Build.Button(reward, "m_btnViewMovieReward");
+            fail.m_btnViewMovieReward = Pulse(Build.Button(reward, "m_btnViewMovieReward"));
             fail.normalAddDimaond = Build.Text(reward, "normalAddDimaond");
             fail.txt_viewMovie = Build.Text(reward, "txt_viewMovie");
             fail.btn_Menu = Build.Button(main, "btn_Menu");
@@ -186,6 +186,15 @@ namespace Player
             fail.RestartPanel = Title<RestartTitle>(fail.transform, "RestartPanel", 1).gameObject;
             fail.energyPanel = energyShop;
             return Build.Fill(fail);
+        }
+
+        /// <summary>The video reward buttons pulse.</summary>
+        static Button Pulse(Button button)
+        {
+            var pulse = button.gameObject.AddComponent<ScaleBtnAni>();
+            pulse.target = (RectTransform)button.transform;
+            (pulse.scale, pulse.duration, pulse.ease) = (new Vector3(1.1f, 1.1f, 1), 0.5f, Ease.InOutSine);
+            return button;
         }
 
         static ShootPellet Ball() => Host.Asset(() =>

@@ -54,6 +54,7 @@ namespace Player
             GameObject mesh = MainScene.Child("mesh", go.transform);
             mesh.AddComponent<MeshRenderer>();
             mesh.AddComponent<FlickerBox>();
+            if (kind == ItemType.flashBox) mesh.AddComponent<FlashEffectBrick>();
             GameObject count = MainScene.Child("count", go.transform);
             count.AddComponent<MeshRenderer>();
             int balls = kind == ItemType.addBallOne ? 1 : kind == ItemType.addBallTwo ? 2 : kind == ItemType.addBallThree ? 3 : 0;

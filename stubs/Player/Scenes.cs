@@ -12,6 +12,7 @@ namespace Player
             Host.RegisterScene(Launch, () => new GameObject("Launch").AddComponent<global::Launch>().timer = 2);
             Host.RegisterScene(Menu, MenuScene.Create);
             Host.RegisterScene(Main, MainScene.Create);
+            Host.RegisterScene(SdkTest, SdkTestScene.Create);
             Prefabs.Register();
         }
     }
