@@ -16,9 +16,9 @@ namespace DG.Tweening.Core
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, OutCirc, OutBack }
+    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, OutQuad, OutCirc, OutBack }
     public enum LoopType { Restart, Yoyo, Incremental }
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast, LocalAxisAdd }
 
     public abstract class Tween
     {
@@ -145,10 +145,6 @@ namespace DG.Tweening
                 case Ease.InSine: return 1 - (float)Math.Cos(t * Math.PI / 2);
                 case Ease.OutSine: return (float)Math.Sin(t * Math.PI / 2);
                 case Ease.InOutSine: return -((float)Math.Cos(Math.PI * t) - 1) / 2;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : 1 - (-2 * t + 2) * (-2 * t + 2) / 2;
-                case Ease.InCubic: return t * t * t;
-                case Ease.OutCubic: return 1 - (1 - t) * (1 - t) * (1 - t);
                 case Ease.OutCirc: return (float)Math.Sqrt(1 - (t - 1) * (t - 1));
                 case Ease.OutBack: return 1 + (c1 + 1) * (t - 1) * (t - 1) * (t - 1) + c1 * (t - 1) * (t - 1);
                 default: return 1 - (1 - t) * (1 - t);
@@ -250,8 +246,6 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
-        public static T Play<T>(this T t) where T : Tween { t.playing = true; return t; }
-        public static void Kill(this Tween t) => t.killed = true;
 
         /// <summary>Back to the start values and playing again; a killed tween stays dead.</summary>
         public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1)

@@ -55,7 +55,6 @@ namespace UnityEngine
             t.localPosition = st.localPosition;
             t.localRotation = st.localRotation;
             t.localScale = st.localScale;
-            if (st is RectTransform sr) ((RectTransform)t).sizeDelta = sr.sizeDelta;
             map[source] = go;
             map[st] = t;
             foreach (Component c in source.components)

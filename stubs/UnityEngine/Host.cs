@@ -31,7 +31,7 @@ namespace UnityEngine
         static bool quitPending;
 
         internal static int frameCount;
-        internal static double time, fixedTime, unscaledTime;
+        internal static double time, fixedTime;
         internal static float frameDelta;
         internal static bool inFixed;
         static double fixedAccumulator;
@@ -93,7 +93,7 @@ namespace UnityEngine
             sceneToLoad = null;
             releaseAction = null;
             frameCount = 0;
-            time = fixedTime = unscaledTime = fixedAccumulator = 0;
+            time = fixedTime = fixedAccumulator = 0;
             Time.timeScale = 1;
             Time.fixedDeltaTime = FrameTime;
             Debug.unityLogger.logEnabled = true;
@@ -153,7 +153,6 @@ namespace UnityEngine
             frameCount++;
             frameDelta = FrameTime * Time.timeScale;
             time += frameDelta;
-            unscaledTime += FrameTime;
 
             Action[] messages = posted.ToArray();
             posted.Clear();
@@ -416,8 +415,13 @@ namespace UnityEngine
             {
                 if (co.stack.Count == 0) { co.done = true; return; }
                 IEnumerator top = co.stack.Peek();
-                bool moved = false;
-                Guard(() => moved = top.MoveNext());
+                bool moved = false, threw = true;
+                Guard(() =>
+                {
+                    moved = top.MoveNext();
+                    threw = false;
+                });
+                if (threw) { co.done = true; return; }
                 if (!moved) { co.stack.Pop(); continue; }
                 object current = top.Current;
                 co.waitFor = null;

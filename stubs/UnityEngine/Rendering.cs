@@ -112,8 +112,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         Color m_StartColor = Color.white;
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        public void Play() { }
         public MainModule main => new MainModule(this);
 
         public struct MainModule
@@ -143,7 +142,6 @@ namespace UnityEngine
         /// <summary>The placeholder clips are silent and end at once; a looping clip plays on.</summary>
         public bool isPlaying => playing && loop;
         public void Play() => playing = true;
-        public void Stop() => playing = false;
     }
 
     public class Canvas : Behaviour { }

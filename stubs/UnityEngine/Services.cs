@@ -17,8 +17,6 @@ namespace UnityEngine
         public static float deltaTime => Host.inFixed ? fixedDeltaTime : Host.frameDelta;
         public static float unscaledDeltaTime => Host.FrameTime;
         public static float time => (float)(Host.inFixed ? Host.fixedTime : Host.time);
-        public static float unscaledTime => (float)Host.unscaledTime;
-        public static int frameCount => Host.frameCount;
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -83,7 +81,6 @@ namespace UnityEngine
             if (unityLogger.logEnabled) Host.Output.WriteLine(message?.ToString() ?? "Null");
         }
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
-        public static void LogWarning(object message) => Log(message);
         public static void LogError(object message) => Log(message);
         public static void DrawRay(Vector3 start, Vector3 dir, Color color = default) { }
         public static void DrawLine(Vector3 start, Vector3 end, Color color = default) { }
