@@ -15,7 +15,7 @@ public abstract class EngineTest : IDisposable
 
     protected EngineTest()
     {
-        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Environment.SetEnvironmentVariable("BOUNCYBALL_PREFS", prefs);
         Host.Output = output;
         Host.Reset();

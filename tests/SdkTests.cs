@@ -22,6 +22,15 @@ public class SdkTests : LevelTest
     }
 
     [Fact]
+    public void AVideoPaysOnceAfterComingBackToTheMenu()
+    {
+        StartLevel(1);
+        Run("click stopBtn", "click PausePanel/btn_Menu", "click PausePanel/menuPanel/btn_Confirm", "wait 0.1");
+        Run("click m_AddDiamond", "click diamondItem(Clone)/buyBtn#1", "wait 0.1");
+        Assert.Equal(10, PlayerPrefs.GetInt("diamondCount"));
+    }
+
+    [Fact]
     public void PauseShowsABannerAndEveryThirdLevelEndsWithAnInterstitial()
     {
         StartLevel(1);
@@ -44,8 +53,11 @@ public class SdkTests : LevelTest
         Assert.Contains("[SDK] LanlafenService.event(第 1次进入游戏, 1)", Printed);
         Relaunch();
         Assert.Contains("[SDK] LanlafenService.event(第 2次进入游戏, 2)", Printed);
+        output.GetStringBuilder().Clear();
         Run("click btnEvent(Clone)#1", "wait 2", "click stopBtn");
         Assert.Contains("[SDK] LanlafenService.event(在游戏场景, 打开了暂停界面)", Printed);
+        Run("click PausePanel/btn_Menu", "click PausePanel/menuPanel/btn_Confirm", "wait 0.1");
+        Assert.Equal(0, Count("进入游戏"));
     }
 
     [Fact]

@@ -202,7 +202,25 @@ namespace UnityEngine
                     Call(mb, message);
         }
 
+        /// <summary>Due destroys, then the scene load; objects destroyed while the new scene
+        /// wakes (copies of kept managers) go before the next frame, so they never start.</summary>
         static void EndOfFrame()
+        {
+            DestroyDue();
+            if (sceneToLoad != null)
+            {
+                string scene = sceneToLoad;
+                sceneToLoad = null;
+                LoadNow(scene);
+            }
+            if (quitPending)
+            {
+                quitPending = false;
+                Quit();
+            }
+        }
+
+        static void DestroyDue()
         {
             for (int i = 0; i < destroyQueue.Count; i++)
             {
@@ -216,17 +234,6 @@ namespace UnityEngine
             objects.RemoveAll(o => o.destroyed);
             colliders.RemoveAll(c => c.destroyed);
             coroutines.RemoveAll(c => c.done);
-            if (sceneToLoad != null)
-            {
-                string scene = sceneToLoad;
-                sceneToLoad = null;
-                LoadNow(scene);
-            }
-            if (quitPending)
-            {
-                quitPending = false;
-                Quit();
-            }
         }
 
         internal static void LoadScene(string name) => sceneToLoad = name;
@@ -251,6 +258,7 @@ namespace UnityEngine
             MonoBehaviour[] built = behaviours.GetRange(first, behaviours.Count - first).ToArray();
             foreach (MonoBehaviour mb in built)
                 if (!mb.destroyed && mb.gameObject.activeInHierarchy) Activate(mb);
+            DestroyDue();
         }
 
         // ---------------------------------------------------------------- objects and messages
