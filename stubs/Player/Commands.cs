@@ -20,14 +20,21 @@ namespace Player
             string[] parts = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0) return;
             string arg = parts.Length > 1 ? parts[1].Trim() : "";
-            switch (parts[0])
+            try
             {
-                case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-                case "click": Click(arg); break;
-                case "tap": Tap(arg); break;
-                case "key": Host.Key(Enum.Parse<KeyCode>(arg, true)); break;
-                case "show": Show(); break;
-                default: output.WriteLine("commands: wait S | click NAME[#N] | tap X Z | key KEY | show"); break;
+                switch (parts[0])
+                {
+                    case "wait": Host.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
+                    case "click": Click(arg); break;
+                    case "tap": Tap(arg); break;
+                    case "key": Host.Key(Enum.Parse<KeyCode>(arg, true)); break;
+                    case "show": Show(); break;
+                    default: throw new FormatException();
+                }
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                output.WriteLine("commands: wait S | click NAME[#N] | tap X Z | key KEY | show");
             }
         }
 
@@ -61,8 +68,12 @@ namespace Player
         void Tap(string arg)
         {
             float[] xz = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
-            Vector3 screen = Camera.main.WorldToScreenPoint(new Vector3(xz[0], 0, xz[1]));
-            Host.Press(screen, false);
+            if (Camera.main == null)
+            {
+                output.WriteLine("tap: no playfield in this scene");
+                return;
+            }
+            Host.Press(Camera.main.WorldToScreenPoint(new Vector3(xz[0], 0, xz[1])), false);
         }
 
         void Show()
