@@ -41,7 +41,7 @@ namespace UnityEngine
         /// <summary>Exceptions thrown by scripts; each is also written to standard error.</summary>
         public static readonly List<Exception> Exceptions = new List<Exception>();
         public static string ActiveScene { get; private set; }
-        public static bool QuitRequested { get; internal set; }
+        public static bool QuitRequested { get; private set; }
         /// <summary>DOTween's update, called once a frame with the scaled and unscaled delta.</summary>
         public static event Action<float, float> TweenUpdate;
         public static event Action Resetting;
@@ -112,7 +112,7 @@ namespace UnityEngine
             for (int i = 0; i < frames && !QuitRequested; i++) Frame();
         }
 
-        /// <summary>A press at a screen point and its release three frames later. overUI says whether
+        /// <summary>Three frames: a press at a screen point, holding it, its release. overUI says whether
         /// the press is on UI; onRelease runs in the release frame, where the event system clicks.</summary>
         public static void Press(Vector2 screenPoint, bool overUI, Action onRelease = null)
         {
@@ -175,8 +175,7 @@ namespace UnityEngine
 
             Broadcast(Message.Update);
             ResumeCoroutines();
-            float unscaled = FrameTime;
-            Guard(() => TweenUpdate?.Invoke(frameDelta, unscaled));
+            Guard(() => TweenUpdate?.Invoke(frameDelta, FrameTime));
             Broadcast(Message.LateUpdate);
             EndOfFrame();
         }
