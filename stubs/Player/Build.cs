@@ -17,6 +17,14 @@ namespace Player
             return go;
         }
 
+        /// <summary>A plain (not UI) child object.</summary>
+        public static GameObject Child(string name, Transform parent)
+        {
+            var go = new GameObject(name);
+            go.transform.SetParent(parent, false);
+            return go;
+        }
+
         public static T Add<T>(Transform parent, string name, bool active = true) where T : Component =>
             Node(name, parent, active).AddComponent<T>();
 

@@ -202,8 +202,8 @@ namespace Player
             var ball = new GameObject("Ball") { layer = Balls, tag = "Ball" };
             ball.AddComponent<BoxCollider>().size = new Vector3(0.2f, 0.2f, 0.2f);
             ball.AddComponent<ShootPellet>();
-            Child("ballSprite", ball.transform).AddComponent<SpriteRenderer>();
-            Child("trail", ball.transform).AddComponent<TrailRenderer>();
+            Build.Child("ballSprite", ball.transform).AddComponent<SpriteRenderer>();
+            Build.Child("trail", ball.transform).AddComponent<TrailRenderer>();
             return ball;
         }).GetComponent<ShootPellet>();
 
@@ -214,12 +214,5 @@ namespace Player
             go.AddComponent<ParticleSystemRenderer>();
             return go;
         });
-
-        internal static GameObject Child(string name, Transform parent)
-        {
-            var go = new GameObject(name);
-            go.transform.SetParent(parent, false);
-            return go;
-        }
     }
 }

@@ -48,24 +48,24 @@ namespace Player
             go.tag = kind >= ItemType.leftBottomTriangle && kind <= ItemType.rightTopTriangle ? "Triangle"
                 : kind == ItemType.gifBox || kind >= ItemType.allMapBomb && kind != ItemType.propIron ? "box" : "Untagged";
             go.AddComponent<BoxCollider>().size = new Vector3(0.26f, 0.4f, 0.26f);
-            GameObject hp = MainScene.Child("hp", go.transform);
+            GameObject hp = Build.Child("hp", go.transform);
             hp.AddComponent<TextMesh>();
             hp.AddComponent<MeshRenderer>();
-            GameObject mesh = MainScene.Child("mesh", go.transform);
+            GameObject mesh = Build.Child("mesh", go.transform);
             mesh.AddComponent<MeshRenderer>();
             mesh.AddComponent<FlickerBox>();
             if (kind == ItemType.flashBox) mesh.AddComponent<FlashEffectBrick>();
-            GameObject count = MainScene.Child("count", go.transform);
+            GameObject count = Build.Child("count", go.transform);
             count.AddComponent<MeshRenderer>();
             int balls = kind == ItemType.addBallOne ? 1 : kind == ItemType.addBallTwo ? 2 : kind == ItemType.addBallThree ? 3 : 0;
             count.AddComponent<TextMesh>().text = balls.ToString();
             count.SetActive(balls > 0);
             if (kind == ItemType.rotateTower)
             {
-                GameObject spin = MainScene.Child("8_sprotate", go.transform);
+                GameObject spin = Build.Child("8_sprotate", go.transform);
                 spin.transform.localRotation = Quaternion.Euler(90, 0, 0);
                 spin.AddComponent<WindMillRotation>().rotateType = WindMillRotation.RotateType.rotateFire;
-                MainScene.Child("firePos", MainScene.Child("8_Mesh", spin.transform).transform).transform.localPosition = new Vector3(0, 0.2f, 0);
+                Build.Child("firePos", Build.Child("8_Mesh", spin.transform).transform).transform.localPosition = new Vector3(0, 0.2f, 0);
             }
             return go;
         }

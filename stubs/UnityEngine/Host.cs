@@ -53,7 +53,7 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject go in objects.ToArray())
-                    if (!go.destroyed && go.mode == Mode.Live && go.transform.parent == null) yield return go;
+                    if (go.live && go.transform.parent == null) yield return go;
             }
         }
         /// <summary>A prefab that Resources.Load&lt;GameObject&gt;(path) returns, built on first load.</summary>
@@ -343,6 +343,13 @@ namespace UnityEngine
             Call(mb, Message.OnDisable);
         }
 
+        /// <summary>OnDisable, and its coroutines stop, as when its object goes inactive.</summary>
+        static void Deactivate(MonoBehaviour mb)
+        {
+            Disable(mb);
+            StopCoroutines(mb);
+        }
+
         /// <summary>Delivers Awake, OnEnable and OnDisable after the object's active state in the
         /// hierarchy changed; deactivation stops its coroutines.</summary>
         internal static void Refresh(GameObject go)
@@ -353,11 +360,7 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb)
                 {
                     if (active) Activate(mb);
-                    else
-                    {
-                        Disable(mb);
-                        StopCoroutines(mb);
-                    }
+                    else Deactivate(mb);
                 }
             foreach (Transform child in go.transform.children.ToArray()) Refresh(child.gameObject);
         }
@@ -373,11 +376,7 @@ namespace UnityEngine
             if (go.destroyed) return;
             foreach (Transform child in go.transform.children.ToArray()) Kill(child.gameObject);
             foreach (Component c in go.components.ToArray())
-                if (c is MonoBehaviour mb)
-                {
-                    Disable(mb);
-                    StopCoroutines(mb);
-                }
+                if (c is MonoBehaviour mb) Deactivate(mb);
             foreach (Component c in go.components.ToArray())
             {
                 if (c is MonoBehaviour mb && mb.awoken) Call(mb, Message.OnDestroy);
@@ -391,8 +390,7 @@ namespace UnityEngine
         {
             if (c is MonoBehaviour mb)
             {
-                Disable(mb);
-                StopCoroutines(mb);
+                Deactivate(mb);
                 if (mb.awoken) Call(mb, Message.OnDestroy);
             }
             c.destroyed = true;

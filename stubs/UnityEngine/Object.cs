@@ -43,7 +43,7 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object
         {
             foreach (GameObject go in Host.objects)
-                if (!go.destroyed && go.mode == Host.Mode.Live && go.activeInHierarchy)
+                if (go.live && go.activeInHierarchy)
                     foreach (Component c in go.components)
                         if (c is T t) return t;
             return null;
@@ -73,6 +73,8 @@ namespace UnityEngine
         }
 
         public GameObject gameObject => this;
+        /// <summary>In a loaded scene: neither destroyed, nor an asset, nor still being built.</summary>
+        internal bool live => !destroyed && mode == Host.Mode.Live;
         public bool activeSelf => !m_Inactive;
         public bool activeInHierarchy => !m_Inactive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
@@ -146,7 +148,7 @@ namespace UnityEngine
         {
             bool isPath = name.Contains('/');
             foreach (GameObject go in Host.objects)
-                if (!go.destroyed && go.mode == Host.Mode.Live && go.activeInHierarchy &&
+                if (go.live && go.activeInHierarchy &&
                     (isPath ? go.Path() == name.TrimStart('/') : go.name == name))
                     return go;
             return null;

@@ -93,7 +93,7 @@ namespace UnityEngine
             foreach (Collider c in Host.colliders)
             {
                 GameObject go = c.gameObject;
-                if (c.destroyed || !c.enabled || go.mode != Host.Mode.Live || (layerMask & (1 << go.layer)) == 0 || !go.activeInHierarchy) continue;
+                if (!c.enabled || !go.live || (layerMask & (1 << go.layer)) == 0 || !go.activeInHierarchy) continue;
                 if (!c.Raycast(origin, dir, out float distance, out Vector3 normal) || distance > best) continue;
                 best = distance;
                 hit = true;

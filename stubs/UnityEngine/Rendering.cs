@@ -16,7 +16,7 @@ namespace UnityEngine
             get
             {
                 foreach (GameObject go in Host.objects)
-                    if (!go.destroyed && go.mode == Host.Mode.Live && go.tag == "MainCamera" && go.activeInHierarchy &&
+                    if (go.live && go.tag == "MainCamera" && go.activeInHierarchy &&
                         go.GetComponent<Camera>() is Camera c && c.enabled)
                         return c;
                 return null;
