@@ -97,7 +97,15 @@ public class MainBallSkinItem : MonoBehaviour
 
     private void ListenerVideo()
     {
+        InitNORROTIX.Instance.Btn_playVideoAds(VideoUnlock);
         Debug.Log("观看广告");
+    }
+
+    //看完视频解锁皮肤，和钻石购买一样
+    private void VideoUnlock()
+    {
+        BuyedCallBack();
+        InitAddListener();
     }
 
     public void ListenerByDiamond()

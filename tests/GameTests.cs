@@ -126,7 +126,7 @@ public class GameTests : LevelTest
     }
 
     [Fact]
-    public void InGameASkinIsBoughtUsedAndTriedAndTheBallsTakeIt()
+    public void InGameASkinIsBoughtUsedTriedAndUnlockedByVideoAndTheBallsTakeIt()
     {
         PlayerPrefs.SetInt("diamondCount", 60);
         StartLevel(1);
@@ -137,6 +137,11 @@ public class GameTests : LevelTest
         Assert.Equal(0.5f, Game.ball_List[0].transform.localScale.x);
         Run("click mainBallSkinItem(Clone)/btn_Try#2", "wait 0.1");
         Assert.Equal(new[] { "48_skinBasketball" }, BallSkins);
+        Run("click mainBallSkinItem(Clone)/buyBtn#4", "wait 0.1");
+        Assert.Equal(3, PlayerPrefs.GetInt("ballSkin49"));
+        Run("click mainBallSkinItem(Clone)/buyBtn#4");
+        Assert.Equal(0, PlayerPrefs.GetInt("ballSkin49"));
+        Assert.Equal("49_6", PlayerPrefs.GetString("BallDefaul"));
     }
 
     [Fact]

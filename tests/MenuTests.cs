@@ -96,7 +96,7 @@ public class MenuTests : StartTest
     }
 
     [Fact]
-    public void ASkinIsBoughtThenUsedAloneAndAnotherTriedByVideo()
+    public void ASkinIsBoughtThenUsedAloneAnotherTriedAndAnotherUnlockedByVideo()
     {
         PlayerPrefs.SetInt("diamondCount", 60);
         ToMenu();
@@ -109,6 +109,11 @@ public class MenuTests : StartTest
         Assert.Equal("47_6", PlayerPrefs.GetString("BallDefaul"));
         Run("click ballSkinItem(Clone)/btn_Try#2", "wait 0.1");
         Assert.Equal("48_7", PlayerPrefs.GetString("TryBallDefaul"));
+        Run("click ballSkinItem(Clone)/buyBtn#4", "wait 0.1");
+        Assert.Equal(3, PlayerPrefs.GetInt("ballSkin49"));
+        Assert.Equal(new[] { "点击使用", "使用中", "100", "点击使用", "点击使用" }, Buttons());
+        Run("click ballSkinItem(Clone)/buyBtn#4");
+        Assert.Equal(new[] { "点击使用", "点击使用", "100", "使用中", "点击使用" }, Buttons());
     }
 
     [Fact]
