@@ -10,14 +10,19 @@ public class SdkTests : LevelTest
     int Count(string call) => Regex.Matches(Printed, Regex.Escape(call)).Count;
 
     [Fact]
-    public void TheAdSdkStartsWithTheGameAndItsAnswerToTheBackKeyQuits()
+    public void TheAdSdkStartsWithTheGameAndItsAnswerToTheBackKeyQuitsOnlyOnMinusOne()
     {
         ToMenu();
         Assert.Contains("[SDK] NORROTIXPlug.initNORROTIX(False, True, True, True)", Printed);
+        com.unity3d.player.UnityPlayer.UnitySendMessage("NORROTIXManager", "OnBackPressed", "{\"code\":\"0\"}");
+        Run("wait 0.1");
+        Assert.False(Host.QuitRequested);
+        Assert.Equal(0, Count("NORROTIXPlug.onBackPressed()"));
         Run("key Escape");
         Assert.False(Host.QuitRequested);
         Run("wait 0.1");
         Assert.Contains("[SDK] UnityPlayer.UnitySendMessage(NORROTIXManager, OnBackPressed, {\"code\":\"-1\"})", Printed);
+        Assert.Equal(1, Count("NORROTIXPlug.onBackPressed()"));
         Assert.True(Host.QuitRequested);
     }
 

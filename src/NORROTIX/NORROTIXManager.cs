@@ -28,7 +28,8 @@ namespace NORROTIX
             GameObject go = new GameObject("NORROTIXManager");
             DontDestroyOnLoad(go);
             instance = go.AddComponent<NORROTIXManager>();
-            go.AddComponent<AdsManager>();
+            //AdsManager 放在另一个物体上：插件回调按方法名发到本物体，不能调回插件（如 OnBackPressed）
+            DontDestroyOnLoad(new GameObject("AdsManager", typeof(AdsManager)));
         }
 
         //插件回调：返回键
