@@ -4,7 +4,7 @@ using UnityEngine;
 namespace NORROTIX
 {
     /// <summary>
-    /// 广告接口：安卓调用AdsAndroid，iOS调用AdsIOS
+    /// Ad interface: Android goes through AdsAndroid, iOS through AdsIOS.
     /// </summary>
     public class AdsManager : MonoBehaviour
     {
@@ -15,7 +15,7 @@ namespace NORROTIX
         }
 
         /// <summary>
-        /// 视频播放结果
+        /// Result of a video play.
         /// </summary>
         public event Action<string> VideoPlayOver;
 
@@ -82,7 +82,7 @@ namespace NORROTIX
             else AdsAndroid.JumpToUserAgreementView();
         }
 
-        //插件返回的视频播放结果
+        // The video play result returned by the plugin.
         public void VideoPlayOverCallBack(string code)
         {
             if (VideoPlayOver != null)

@@ -1,7 +1,7 @@
 namespace NORROTIX
 {
     /// <summary>
-    /// banner广告的位置
+    /// Positions of the banner ad.
     /// </summary>
     public class Banner
     {

@@ -4,7 +4,8 @@ using UnityEngine;
 namespace NORROTIX
 {
     /// <summary>
-    /// 创建接收插件回调的物体（跨场景保留），解析插件返回的数据并发出事件
+    /// Creates the object that receives the plugin's answers (kept across scenes), parses them and
+    /// raises events.
     /// </summary>
     public class NORROTIXManager : MonoBehaviour
     {
@@ -15,7 +16,7 @@ namespace NORROTIX
         }
 
         /// <summary>
-        /// 返回键的操作结果
+        /// Result of the back key.
         /// </summary>
         public event Action<string> BackPressed;
 
@@ -28,11 +29,12 @@ namespace NORROTIX
             GameObject go = new GameObject("NORROTIXManager");
             DontDestroyOnLoad(go);
             instance = go.AddComponent<NORROTIXManager>();
-            //AdsManager 放在另一个物体上：插件回调按方法名发到本物体，不能调回插件（如 OnBackPressed）
+            // AdsManager lives on its own object: answers reach this object by method name, so nothing
+            // here may call back into the plugin (such as AdsManager.OnBackPressed).
             DontDestroyOnLoad(new GameObject("AdsManager", typeof(AdsManager)));
         }
 
-        //插件回调：返回键
+        // Plugin answer: the back key.
         private void OnBackPressed(string data)
         {
             if (BackPressed != null)
@@ -41,7 +43,7 @@ namespace NORROTIX
             }
         }
 
-        //插件回调：视频播放结束
+        // Plugin answer: the video has finished.
         private void OnVideoPlayOver(string data)
         {
             AdsManager.Instance.VideoPlayOverCallBack(GetCode(data));

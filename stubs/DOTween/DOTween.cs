@@ -16,7 +16,7 @@ namespace DG.Tweening.Core
 namespace DG.Tweening
 {
     public delegate void TweenCallback();
-    public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, OutQuad, OutCirc, OutBack }
+    public enum Ease { Linear, InSine, OutSine, InOutSine, OutQuad, OutCirc, OutBack }
     public enum LoopType { Restart, Yoyo, Incremental }
     public enum RotateMode { Fast, LocalAxisAdd }
 

@@ -7,7 +7,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         readonly string className;
 
@@ -32,8 +32,6 @@ namespace UnityEngine
             try { return method.Invoke(null, args); }
             catch (TargetInvocationException e) { throw e.InnerException; }
         }
-
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

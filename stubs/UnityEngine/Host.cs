@@ -227,7 +227,6 @@ namespace UnityEngine
                 if (when > time + 1e-6) continue;
                 destroyQueue.RemoveAt(i--);
                 if (obj is GameObject go) Kill(go);
-                else if (obj is Component c && !c.destroyed) KillComponent(c);
             }
             behaviours.RemoveAll(b => b.destroyed);
             objects.RemoveAll(o => o.destroyed);
@@ -384,17 +383,6 @@ namespace UnityEngine
             }
             go.destroyed = true;
             go.transform.Detach();
-        }
-
-        static void KillComponent(Component c)
-        {
-            if (c is MonoBehaviour mb)
-            {
-                Deactivate(mb);
-                if (mb.awoken) Call(mb, Message.OnDestroy);
-            }
-            c.destroyed = true;
-            c.gameObject.components.Remove(c);
         }
 
         // ---------------------------------------------------------------- coroutines

@@ -59,7 +59,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
         Material m_Material;
         public Material sharedMaterial { get => m_Material; set => m_Material = value; }
         /// <summary>This renderer's own copy, named "&lt;name&gt; (Instance)", made on first use.</summary>
@@ -88,7 +87,7 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer
     {
-        public float startWidth = 1, endWidth = 1;
+        public float startWidth = 1;
     }
 
     public class LineRenderer : Renderer
@@ -100,13 +99,11 @@ namespace UnityEngine
             set => Array.Resize(ref positions, value);
         }
         public void SetPosition(int index, Vector3 position) => positions[index] = position;
-        public Vector3 GetPosition(int index) => positions[index];
     }
 
     public class TextMesh : Component
     {
         public string text = "";
-        public Color color = Color.white;
     }
 
     public class ParticleSystem : Component

@@ -15,11 +15,10 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float fixedDeltaTime = Host.FrameTime;
         public static float deltaTime => Host.inFixed ? fixedDeltaTime : Host.frameDelta;
-        public static float unscaledDeltaTime => Host.FrameTime;
         public static float time => (float)(Host.inFixed ? Host.fixedTime : Host.time);
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Stationary, Ended }
 
     public struct Touch
     {
@@ -30,8 +29,7 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, Backspace, Tab, Return, Escape, Space,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+        Escape, Space, A, R
     }
 
     /// <summary>One finger on a touch screen, also seen as mouse button 0.</summary>

@@ -10,7 +10,5 @@ namespace cn.lanlafen.sdk
             SdkLog.Print(nameof(LanlafenService), nameof(init), context, appId, channel, gameVersion);
         public static void @event(string eventCode, string properties) =>
             SdkLog.Print(nameof(LanlafenService), "event", eventCode, properties);
-        public static void setGamePlayerId(string gamePlayerId) =>
-            SdkLog.Print(nameof(LanlafenService), nameof(setGamePlayerId), gamePlayerId);
     }
 }
