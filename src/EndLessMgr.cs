@@ -230,8 +230,8 @@ public class EndLessMgr : MonoBehaviour
 
         CloneObj();
         // Items are taken from the end of the list, so the count is read once before the loop
-        // starts removing them.
-        int length = list_Item.Count;
+        // starts removing them. A row takes at most one item per free column.
+        int length = Math.Min(list_Item.Count, indexList.Count);
         Debug.Log(length);
         for (int i = 0; i < length; i++)
         {
@@ -271,6 +271,11 @@ public class EndLessMgr : MonoBehaviour
             obj.GetComponent<Item>().OnStart();
             list_Item.RemoveAt(list_Item.Count - 1);
         }
+        // Items left over found no free column and are removed.
+        for (int i = 0; i < list_Item.Count; i++)
+        {
+            Destroy(list_Item[i]);
+        }
         list_Item.Clear();
         indexList.Clear();
         // The free columns are restored for the next turn.
@@ -301,7 +306,7 @@ public class EndLessMgr : MonoBehaviour
         CloneProp();//产生道具
 
         // With up to 10 boxes or triangles plus a bear, a diamond and a prop, this can exceed 12
-        // items, and the placement loop only uses as many as there are columns.
+        // items; the placement loop only uses as many as there are columns and removes the rest.
         switch (ballGrade)
         {
             case BallGrade.one:

@@ -310,6 +310,18 @@ public class GameManager : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// A release lasts one frame, so the shot is read here: FixedUpdate may run no step or
+    /// several in a frame.
+    /// </summary>
+    private void Update()
+    {
+        if (!gameFail && !gameWon && endOfTurn == true)
+        {
+            ShootBall();
+        }
+    }
+
     public void FixedUpdate()
     {
         // State is judged before the won/fail early returns, so the result panels still open after
@@ -337,7 +349,6 @@ public class GameManager : MonoBehaviour
                     levelPropPanel.SetActive(true);
                 }
             }
-            ShootBall();
             // Keeping timer at 0 while waiting for a shot makes each turn wait a full acc_Time
             // before its first speed-up.
             timer = 0;
@@ -374,10 +385,11 @@ public class GameManager : MonoBehaviour
         {
             for (int i = 0; i < ball_List.Count; i++)
             {
-                ball_List[i].transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite =ballSkinMgr.dic_ballSkin[skin];
+                // An id with no sprite falls back to the default skin.
+                ball_List[i].transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite =ballSkinMgr.dic_ballSkin["46"];
                 ball_List[i].transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
                 ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = 0.08f;
-                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = 0f;
+                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().endWidth = 0f;
             }
             return;
         }
@@ -602,7 +614,7 @@ public class GameManager : MonoBehaviour
 
             LanlaFenSdk.onEvent("第" + PlayerPrefsMgr.Instance.GetCurrentLevel() + "关卡时间", this.currentGameTime+"");
 
-            LanlaFenSdk.onEvent("第 " + PlayerPrefsMgr.Instance.GetMaxLevel() + "关卡评星等级", StarRating.Instance.starGrade.ToString());
+            LanlaFenSdk.onEvent("第 " + PlayerPrefsMgr.Instance.GetCurrentLevel() + "关卡评星等级", StarRating.Instance.starGrade.ToString());
 
             LanlaFenSdk.onEvent("第 " + PlayerPrefsMgr.Instance.GetCurrentLevel() + "关卡是否胜利", "FALSE");
             //通关的当前行数为失败的卡关行数
@@ -864,8 +876,8 @@ public class GameManager : MonoBehaviour
         {
 
             // Only a release over a UI element blocks a shot. The first touch's fingerId picks the
-            // pointer.
-            if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+            // pointer; with no touch it is the mouse (-1).
+            if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
             {
                 return true;
             }

@@ -81,6 +81,11 @@ public class InitBall : MonoBehaviour
     void Awake()
     {       
         instance = this;
+        // The lists are static and outlive the scene, so each new board starts them empty.
+        box_List.Clear();
+        boxMaxHp_List.Clear();
+        bomb_List.Clear();
+        littleBomb_List.Clear();
         if (!WUJIN)
         {
             level_Index = PlayerPrefsMgr.Instance.GetCurrentLevel();//当前关数

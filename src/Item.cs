@@ -110,7 +110,7 @@ public class Item : UnityEngine.MonoBehaviour
 								// If the list is empty, no missile is fired.
 								return;
 							}
-							gameObject2 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count - 1)];
+							gameObject2 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
 							if (!gameObject2.GetComponent<Item>().monster.miss && gameObject2.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
 								break;
@@ -145,7 +145,7 @@ public class Item : UnityEngine.MonoBehaviour
 						System.Collections.Generic.List<UnityEngine.GameObject> list = new System.Collections.Generic.List<UnityEngine.GameObject>();
 						for (int i = 0; i < num2; i++)
 						{
-							UnityEngine.GameObject gameObject4 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count - 1)];
+							UnityEngine.GameObject gameObject4 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
 							if (!list.Contains(gameObject4) && gameObject4.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
 								list.Add(gameObject4);
@@ -177,7 +177,7 @@ public class Item : UnityEngine.MonoBehaviour
 							{
 								return;
 							}
-							gameObject6 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count - 1)];
+							gameObject6 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
 							if (!gameObject6.GetComponent<Item>().monster.miss && gameObject6.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
 								break;
@@ -214,7 +214,7 @@ public class Item : UnityEngine.MonoBehaviour
 					{
 						for (int k = 0; k < num4; k++)
 						{
-							UnityEngine.GameObject gameObject9 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count - 1)];
+							UnityEngine.GameObject gameObject9 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
 							if (!list2.Contains(gameObject9) && gameObject9.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
 								list2.Add(gameObject9);
@@ -1026,6 +1026,8 @@ public class Item : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void BoxShake()
 	{
+		// A pooled item reset again drops the sequence it built before.
+		this.sequeue?.Kill();
 		this.sequeue = DOTween.Sequence();
 		this.sequeue.Append(this.hp_Text.transform.DOScale(-0.005f, 0.1f).SetLoops(1, LoopType.Restart)).SetUpdate(true);
 		this.sequeue.Join(this.txtMat.DOFade(0.02f, 0.15f).SetDelay(0.04f).SetLoops(1, LoopType.Restart).OnComplete(new TweenCallback(this.OnCompleteTxtHp))).SetUpdate(true);
@@ -1299,6 +1301,8 @@ public class Item : UnityEngine.MonoBehaviour
 				if (this.flashObj[k].GetComponent<Item>().HP <= 0)
 				{
 					this.flashObj.Remove(this.flashObj[k]);
+					// The next target has moved into index k.
+					k--;
 				}
 			}
 			break;

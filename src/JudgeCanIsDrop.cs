@@ -28,9 +28,9 @@ public class JudgeCanIsDrop : MonoBehaviour
     {
         int row = go.GetComponent<Item>().m_row;
         int gameObject_Col = go.GetComponent<Item>().m_col;
-        for (int i = 0; i <= row; i++)
+        for (int i = 1; i < hang; i++)
         {
-            InitBall.instance.all_Item[row + 1, gameObject_Col] = go;
+            InitBall.instance.all_Item[row + i, gameObject_Col] = go;
         }
 
         Debug.Log(InitBall.instance.all_Item[row + 1, gameObject_Col].gameObject);

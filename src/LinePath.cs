@@ -78,6 +78,11 @@ public class LinePath
                         pos3 = hitInfo2.point;
                         pos3 = new Vector3(pos3.x, pos3.y + offset, pos3.z);
                     }
+                    else
+                    {
+                        // Nothing hit: the bounce is drawn along the reflected direction.
+                        pos3 = pos2 + pos3;
+                    }
                     OnUpdata(ori, pos2, pos3);
                 }
               

@@ -96,7 +96,7 @@ public class LineSprite : MonoBehaviour
         }
         if (Input.GetMouseButton(0))
         {
-            if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+            if (UnityEngine.EventSystems.EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
             {
                 SetLineHide();
                 return;
@@ -126,19 +126,20 @@ public class LineSprite : MonoBehaviour
                                 if (angle <= 5)
                                 {
                                     Vector3 dir1 = Quaternion.Euler(0, -5, 0) * GameManager.Instance.ori_Pos.right * 10;
-                                    Physics.Raycast(ori, dir1, out raycastHit, 1000, layerMasker);
-                                    pos2 = raycastHit.point;
+                                    if (Physics.Raycast(ori, dir1, out raycastHit, 1000, layerMasker)) hitInfo = raycastHit;
+                                    pos2 = hitInfo.point;
                                 }
                                 if (angle >= 175)
                                 {
                                     Vector3 dir = Quaternion.Euler(0, -175, 0) * GameManager.Instance.ori_Pos.right * 10;
-                                    Physics.Raycast(ori, dir, out raycastHit, 1000, layerMasker);
-                                    pos2 = raycastHit.point;
+                                    if (Physics.Raycast(ori, dir, out raycastHit, 1000, layerMasker)) hitInfo = raycastHit;
+                                    pos2 = hitInfo.point;
                                 }
                             }
                             pos3 = Vector3.Reflect(pos2 - ori, hitInfo.normal);
 
                             if (Physics.Raycast(pos2, pos3, out hitInfo2, 1000, layerMasker)) pos3 = hitInfo2.point;
+                            else pos3 = pos2 + pos3;
                             width1 = Vector3.Distance(pos2, ori);
                             width2 = Vector3.Distance(pos3, pos2);
                             SetLineDisPlay();

@@ -102,15 +102,16 @@ public class ShootPellet : MonoBehaviour
 
     /// <summary>
     /// Reads the field temp_Item, which every caller has just set to the argument. Only
-    /// ironCloseBox reflects the ball; other types leave tst_Dir unchanged.
+    /// ironCloseBox reflects the ball, off the normal of the ray that hit it; other types leave
+    /// tst_Dir unchanged.
     /// </summary>
-    private void WhenHpEqualOneButNoChuan(Item temp_item)
+    private void WhenHpEqualOneButNoChuan(Item temp_item, Vector3 normal)
     {
         ItemType temp_ItemType = temp_Item.monster.itemType;
         switch (temp_ItemType)
         {
             case ItemType.ironCloseBox:
-                tst_Dir = Vector3.Reflect(direction, hitinfo.normal);
+                tst_Dir = Vector3.Reflect(direction, normal);
                 break;
             default:
                 break;
@@ -163,7 +164,7 @@ public class ShootPellet : MonoBehaviour
                     if (temp_Item.monster.miss == true)
                     {
 
-                        WhenHpEqualOneButNoChuan(temp_Item);
+                        WhenHpEqualOneButNoChuan(temp_Item, hitinfo.normal);
                     }
                     temp_Item.CollideFlashFunc(this.gameObject);
                     temp_Item.BoutBrickFunc();
@@ -243,7 +244,7 @@ public class ShootPellet : MonoBehaviour
                     {
                         if (temp_Item.monster.miss == true)
                         {
-                            WhenHpEqualOneButNoChuan(temp_Item);
+                            WhenHpEqualOneButNoChuan(temp_Item, hitinfo1.normal);
                         }
                         temp_Item.CollideFlashFunc(this.gameObject);
                         temp_Item.BoutBrickFunc();
@@ -309,7 +310,7 @@ public class ShootPellet : MonoBehaviour
                         {
                             if (temp_Item.monster.miss == true)
                             {
-                                WhenHpEqualOneButNoChuan(temp_Item);
+                                WhenHpEqualOneButNoChuan(temp_Item, hitinfo2.normal);
                             }
                             temp_Item.CollideFlashFunc(this.gameObject);
                             temp_Item.BoutBrickFunc();
@@ -469,10 +470,11 @@ public class ShootPellet : MonoBehaviour
     void FixedUpdate()
     {
         // The launch countdown runs before movement, so a ball starts moving in the same step it
-        // is released. A ball found outside SpaceLimit is stopped and sent back to ori_Pos.
+        // is released. A flying ball found outside SpaceLimit is stopped once and sent back to
+        // ori_Pos.
         ShootBallFixedUpdate(timeFram);
         BallPlay();
-        if (spaceLimit.bounds.Contains(transform.position) == false)
+        if (speed != 0 && spaceLimit.bounds.Contains(transform.position) == false)
             BallStop(GameManager.Instance.ori_Pos.position);
     }
     public void ShootBallFixedUpdate(float timeFram)

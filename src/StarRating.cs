@@ -164,7 +164,8 @@ public class StarRating : MonoBehaviour {
         if (!start1.gameObject.activeInHierarchy && GameManager.Instance.endOfTurn_Score > 0) {
             start1.gameObject.SetActive(true);
             tw1.Restart(true, -1);
-            starGrade = 1;
+            // Never lowers a grade set above in the same call.
+            starGrade = Mathf.Max(starGrade, 1);
         }
     }
 

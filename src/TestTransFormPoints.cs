@@ -24,9 +24,8 @@ public class TestTransFormPoints : MonoBehaviour
         {
             GameObject go = Instantiate(ball.gameObject);
             go.transform.position = transformPoint;
-            // The parent-to-child direction is treated as local and converted by this transform,
-            // then scaled to a speed of 5.
-            go.AddComponent<Rigidbody>().velocity = transform.TransformDirection((child.position - parent.position).normalized * 5);
+            // The parent-to-child direction is already in world space; it is scaled to a speed of 5.
+            go.AddComponent<Rigidbody>().velocity = (child.position - parent.position).normalized * 5;
             go.GetComponent<Rigidbody>().useGravity = false;
             // As a trigger the spawned ball passes through colliders instead of bouncing.
             go.GetComponent<Collider>().isTrigger = true;

@@ -51,6 +51,25 @@ public class GameTests : LevelTest
     }
 
     [Fact]
+    public void AFirstTurnThatFillsTheBarGivesThreeStars()
+    {
+        StartLevel(1);
+        Game.endOfTurn_Score = Game.score_Total;
+        Run("wait 0.1");
+        Assert.Equal(3, StarRating.Instance.starGrade);
+    }
+
+    [Fact]
+    public void ABallThatLeavesTheBoardIsSentBackAndCountedOnce()
+    {
+        StartLevel(1);
+        Run(shots[0], "wait 0.3");
+        Game.ball_List[0].transform.position = new Vector3(0, 0, -8);
+        Run("wait 0.1");
+        Assert.Equal(1, Game.currentCount);
+    }
+
+    [Fact]
     public void TheCollectButtonEndsTheTurnEarly()
     {
         StartLevel(1);

@@ -47,6 +47,8 @@ public class SpecialBrickTests : LevelTest
     public void TheRoundBombBlastsTheEightCellsAroundItAfterAMoment()
     {
         StartLevel(2);
+        Run("click stopBtn", "click PausePanel/btn_Restart", "click PausePanel/RestartPanel/btn_Confirm", "wait 2");
+        Assert.Single(InitBall.littleBomb_List);
         Break(13, 5);
         Assert.True(InPlay(13, 6));
         Run("wait 0.4");
@@ -154,6 +156,17 @@ public class SpecialBrickTests : LevelTest
         Assert.Equal((ItemType.ironOpenBox, ItemType.ironCloseBox), (closed.monster.itemType, open.monster.itemType));
         Turn("tap 0.5 -3", collect: true);
         Assert.Equal(ItemType.ironCloseBox, closed.monster.itemType);
+
+        StartLevel(2);
+        Item iron = Brick(14, 0);
+        iron.hp = 1;
+        Brick(14, 1).gameObject.SetActive(false);
+        Run("tap 0 -3", "wait 0.1");
+        // The ball passes just right of the brick: only its left edge ray touches the brick's face.
+        Ball.transform.position = iron.transform.position + new Vector3(0.16f, 0, -0.17f);
+        (Ball.tst_Dir, Ball.speed, Ball.colliderCount) = (Vector3.forward, 1, 2);
+        Run("wait 0.02");
+        Assert.Equal(-1, Ball.tst_Dir.z, 3);
 
         StartLevel(3);
         Item ice = Brick(14, 0);

@@ -246,6 +246,7 @@ namespace DG.Tweening
     public static class TweenExtensions
     {
         public static T Pause<T>(this T t) where T : Tween { t.playing = false; return t; }
+        public static void Kill(this Tween t) => t.killed = true;
 
         /// <summary>Back to the start values and playing again; a killed tween stays dead.</summary>
         public static void Restart(this Tween t, bool includeDelay = true, float changeDelayTo = -1)

@@ -87,7 +87,7 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer
     {
-        public float startWidth = 1;
+        public float startWidth = 1, endWidth;
     }
 
     public class LineRenderer : Renderer
