@@ -203,10 +203,10 @@ public class BouncyBallDailyCheck : MonoBehaviour
 
     private bool NeedClean()
     {
-        System.TimeSpan todayTimespan = new System.TimeSpan(today.Ticks);
-        System.TimeSpan signDataTimespan = new System.TimeSpan(signData.Ticks);
-        // Days counts whole 24-hour spans. A claim at 23:00 and a launch two dates later at 00:30
-        // is 25.5 hours, Days = 1, so the streak is kept. Duration makes the gap absolute.
+        System.TimeSpan todayTimespan = new System.TimeSpan(today.Date.Ticks);
+        System.TimeSpan signDataTimespan = new System.TimeSpan(signData.Date.Ticks);
+        // Days counts calendar days. A claim at 23:00 and a launch two dates later at 00:30 is 2,
+        // so the streak is reset. Duration makes the gap absolute.
         System.TimeSpan diffTimespan = todayTimespan.Subtract(signDataTimespan).Duration();
         signNum = GetSignNum();
         if (!IsOneDay(signData, today))

@@ -17,7 +17,7 @@ public class DropTweener : MonoBehaviour
     void Start()
     {
         TwDropAni();
-        Time.timeScale = 0.0f;
+        Time.timeScale = 1.0f;
     }
 
     private void Update()

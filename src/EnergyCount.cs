@@ -154,14 +154,14 @@ public class EnergyCount : MonoBehaviour
       
         int iSeconds = (int)(Math.Ceiling(spanTime.TotalSeconds));
         Debug.LogFormat("离开游戏时长{0}", iSeconds);
-        // Offline refill: one unit per full 20 seconds away, and the remainder sets the first
-        // countdown. For example, 65 seconds away gives 3 units and a remainder of 5, so the
+        // Offline refill: one unit per full 20 seconds away, up to 20, and the remainder sets the
+        // first countdown. For example, 65 seconds away gives 3 units and a remainder of 5, so the
         // countdown starts at 15 (00:15). This local count is separate from the count field.
         int count = iSeconds / 20;
         int time = iSeconds % 20;
         TotalTime = 20 - time;
         FormatLongToTimeStr(TotalTime);
-        PlayerPrefsMgr.Instance.SetEnergyCount(PlayerPrefsMgr.Instance.GetEnergyCount() + count);
+        PlayerPrefsMgr.Instance.SetEnergyCount(Math.Max(PlayerPrefsMgr.Instance.GetEnergyCount(), Math.Min(PlayerPrefsMgr.Instance.GetEnergyCount() + count, 20)));
 
         if (PlayerPrefsMgr.Instance.GetEnergyCount() >= 20)//这种是在游戏开始时处理，判断令牌是否已经获取完毕
         {
@@ -191,7 +191,7 @@ public class EnergyCount : MonoBehaviour
             }
         }
         // isFlag2 keeps Update from starting a new coroutine every frame. DJS sets it back to true
-        // only while energy is still below 20, so the next countdown then starts.
+        // when it ends, so the next countdown starts as soon as energy is below 20.
         if (isFlag2)
         {
             StartCoroutine(DJS());
@@ -212,12 +212,9 @@ public class EnergyCount : MonoBehaviour
 
         PlayerPrefsMgr.Instance.SetEnergyCount(PlayerPrefsMgr.Instance.GetEnergyCount() + 1);
         energyCount = PlayerPrefsMgr.Instance.GetEnergyCount().ToString();
-        if (PlayerPrefsMgr.Instance.GetEnergyCount() < 20)
-        {
-            // Each later unit takes a full 20 seconds.
-            TotalTime = 20;
-            isFlag2 = true;
-        }
+        // Each later unit takes a full 20 seconds; at 20 Update waits until energy is spent.
+        TotalTime = 20;
+        isFlag2 = true;
     }
     /// <summary>
     /// The end time is saved only here. Start reads it at the next launch to work out the time

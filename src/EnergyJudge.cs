@@ -32,9 +32,9 @@ public class EnergyJudge : MonoBehaviour
 
         //temp 是正整数或0
         var l = temp / recoverTimeLength;
-        // Each whole interval spent offline adds one point, with no cap at 20. Example: 1500 s
-        // offline at 600 s per point gives 2 points and 300 s left over.
-        SetEnergyCount(GetEnergyCount+ l);
+        // Each whole interval spent offline adds one point, up to 20. Example: 1500 s offline at
+        // 600 s per point gives 2 points and 300 s left over.
+        SetEnergyCount(Math.Max(GetEnergyCount, Math.Min(GetEnergyCount + l, 20)));
         if(GetEnergyCount>= 20) {
             //超过最大体力
             SetGameObjectState(timeCountTxt.gameObject, false);
@@ -148,6 +148,18 @@ public class EnergyJudge : MonoBehaviour
         // closed.
         SetEndGameTime(System.DateTime.Now);
         SetGameOverTime(surPlusTime);
+    }
+
+    /// <summary>
+    /// A phone may close the app in the background without OnApplicationQuit, so the same is saved
+    /// when it goes there.
+    /// </summary>
+    private void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            OnApplicationQuit();
+        }
     }
 
     public void SetEndGameTime(DateTime endTime)

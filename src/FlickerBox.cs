@@ -40,7 +40,11 @@ public class FlickerBox : MonoBehaviour
 
     private void GetOriColor()
     {
-        colorOri = mat_ColorChange.color;
+        // A box still grey from the last flash keeps the color taken before it.
+        if (mat_ColorChange.color != colorReplace)
+        {
+            colorOri = mat_ColorChange.color;
+        }
     }
 
     public IEnumerator RecoverOriColor()

@@ -35,7 +35,8 @@ public class PropAirShip : MonoBehaviour
 
     public void PlayerAnimator()
     {
-        // A new tween is built on every call, replacing the reference held in tr.
+        // A new tween is built on every call; the one held in tr is killed first.
+        tr?.Kill();
         OnInit();
         tr.Restart();
     }

@@ -27,7 +27,8 @@ public class PropIntroducePanel : UIPanel
         int column = array.GetLength(1);
         string id_icon, skin_name, id_1, id_2;
 
-        // Rows 0–2 are headers; columns are icon, name and two text fields passed in that order.
+        // Rows 0–2 are headers; columns are task id, icon, name and introduction, passed in that
+        // order.
         for (int i = 3; i < row; i++)
         {
             id_icon = array[i, 0];

@@ -32,8 +32,8 @@ public class PropMissile : MonoBehaviour
 
     void OnCompleteCallback()
     {
-        // aimPropMissile is assigned only by CloneAimProp, which always comes before a restart.
-        // Only the latest marker gets hidden.
+        // aimPropMissile is assigned only by CloneAimProp, which always comes before a restart and
+        // hides the marker before it.
         aimPropMissile.SetActive(false);
         gameObject.SetActive(false);
         GameObject effect = Resources.Load<GameObject>("Effect/PropBoomEffect");
@@ -44,6 +44,8 @@ public class PropMissile : MonoBehaviour
 
     void CloneAimProp()
     {
+        // A marker whose flight was restarted is hidden before the new one is taken.
+        if (aimPropMissile != null) aimPropMissile.SetActive(false);
         aimPropMissile = MonoSingleton<GameObjectPools>.instance.CreateObject("aimPropMissile", Resources.Load<GameObject>("Effect/AimPropMissile"), Resources.Load<GameObject>("Effect/AimPropMissile").transform.position, Quaternion.Euler(90,0,0));
         StartCoroutine(DelayCallBack(0.5f));
     }

@@ -14,6 +14,7 @@ public class WaringAni : MonoBehaviour {
             waring_Sprite = GetComponent<SpriteRenderer>();
         }
         FlickerSprite();
+        OnInitFlickerTwo();
         SetHIdePause();
     }
 
@@ -38,14 +39,16 @@ public class WaringAni : MonoBehaviour {
     public void SetHIdePause() {
         waring_Sprite.gameObject.SetActive(false);
         tw.Pause();
+        VideoMgr.Instance.au_Dic["警报"].loop = false;
     }
 
     private void OnInitFlickerTwo()
     {
-        tw = waring_Sprite.DOFade(0.2f, 0.5f).SetLoops(3, LoopType.Yoyo).SetEase(Ease.InOutSine).OnComplete(()=> {
+        tw2 = waring_Sprite.DOFade(0.2f, 0.5f).SetLoops(3, LoopType.Yoyo).SetEase(Ease.InOutSine).OnComplete(()=> {
             waring_Sprite.gameObject.SetActive(false);
             Debug.Log("隐藏");
         });
+        tw2.SetAutoKill(false);
         tw2.Pause();
     }
 

@@ -8,7 +8,7 @@ public class ddddd : MonoBehaviour {
     public ParticleSystem particle;
 
     public Color color; 
-    void OnStart()
+    void Start()
     {
 
 
@@ -39,8 +39,8 @@ public class ddddd : MonoBehaviour {
     public Mat SetColor(int max_Hp,int currentHp,float ration=0.2f )
     {
         // Red is also the result when no band matches, including currentHp above max_Hp. With
-        // max_Hp 100 and ration 0.2: up to 20 is green, 21 to 41 blue, 42 to 62 yellow, 63 to 83
-        // violet, and 84 to 100 red.
+        // max_Hp 100 and ration 0.2: up to 20 is green, 21 to 40 blue, 41 to 60 yellow, 61 to 80
+        // violet, and 81 to 100 red.
         Mat temp = Mat.red;
 
         /*血量保持放在最前面因为考虑到血量可能小于总血量的20%*/
@@ -48,20 +48,20 @@ public class ddddd : MonoBehaviour {
         {
             temp = Mat.green;
         }
-        else if (currentHp >= max_Hp * ration + 1 && currentHp <= max_Hp * ration * 2 + 1)
+        else if (currentHp > max_Hp * ration && currentHp <= max_Hp * ration * 2)
         {
             temp = Mat.blue;
         }
-        else if (currentHp >= max_Hp * ration * 2 + 2 && currentHp <= max_Hp * ration * 3 + 2)
+        else if (currentHp > max_Hp * ration * 2 && currentHp <= max_Hp * ration * 3)
         {
             temp = Mat.yellow;
 
         }
-        else if (currentHp >= max_Hp * ration * 3 + 3 && currentHp <= max_Hp * ration * 4 + 3)
+        else if (currentHp > max_Hp * ration * 3 && currentHp <= max_Hp * ration * 4)
         {
             temp = Mat.violet;
         }
-        else if (currentHp >= max_Hp *ration*3+4 && currentHp <= max_Hp  )
+        else if (currentHp > max_Hp *ration*4 && currentHp <= max_Hp  )
         {
             temp = Mat.red;
         }

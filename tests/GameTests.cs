@@ -51,6 +51,24 @@ public class GameTests : LevelTest
     }
 
     [Fact]
+    public void TheWarningAndItsAlarmStopOnceTheBottomRowsAreClear()
+    {
+        StartLevel(1);
+        for (int turn = 0; !Game.waringAni.waring_Sprite.gameObject.activeSelf; turn++)
+        {
+            Assert.True(turn < 40, "no warning in 40 turns");
+            Turn("tap 0 -3", collect: true);
+        }
+        Assert.True(VideoMgr.Instance.au_Dic["警报"].loop);
+        foreach (int row in new[] { 28, 29 })
+            for (int c = 0; c < 12; c++)
+                if (InitBall.instance.all_Item[row, c]) Brick(row, c).HP = 0;
+        Turn("tap 0 -3", collect: true);
+        Assert.False(Game.waringAni.waring_Sprite.gameObject.activeSelf);
+        Assert.False(VideoMgr.Instance.au_Dic["警报"].loop);
+    }
+
+    [Fact]
     public void AFirstTurnThatFillsTheBarGivesThreeStars()
     {
         StartLevel(1);
@@ -67,6 +85,19 @@ public class GameTests : LevelTest
         Game.ball_List[0].transform.position = new Vector3(0, 0, -8);
         Run("wait 0.1");
         Assert.Equal(1, Game.currentCount);
+    }
+
+    [Fact]
+    public void ABoxHitTwiceInQuickSuccessionFlashesBackToItsColour()
+    {
+        StartLevel(1);
+        Material mesh = Brick(15, 0).child.GetComponent<Renderer>().material;
+        Color colour = mesh.color;
+        Brick(15, 0).BoxShakePlay();
+        Run("wait 0.02");
+        Brick(15, 0).BoxShakePlay();
+        Run("wait 0.1");
+        Assert.Equal(colour, mesh.color);
     }
 
     [Fact]

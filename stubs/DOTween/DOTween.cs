@@ -215,6 +215,7 @@ namespace DG.Tweening
 
         internal static void Add(Tween t) => tweens.Add(t);
         internal static void Remove(Tween t) => tweens.Remove(t);
+        internal static void Kill(UnityEngine.Object target) => tweens.ForEach(t => t.killed |= (object)t.target == target);
 
         static void Update(float scaled, float unscaled)
         {
@@ -261,6 +262,8 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        public static void DOKill(this Transform target) => DOTween.Kill(target);
+
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
         {
             Vector3 start = default;
