@@ -22,8 +22,7 @@ public class Item : UnityEngine.MonoBehaviour
 			// isPartInGmae checks at those call sites keep an item from being processed twice.
 			if (this.hp <= 0)
 			{
-				DropEffect dropEffect = this.monster.dropEffect;
-				switch (dropEffect)
+				switch (this.monster.dropEffect)
 				{
 				case DropEffect.no:
 					// The activeSelf check keeps a brick that is already hidden from being scored
@@ -50,14 +49,14 @@ public class Item : UnityEngine.MonoBehaviour
 						this.isPartInGmae = false;
 						GameManager.Instance.diamondCount++;
 						GameManager.Instance.diamondTextCount.text = GameManager.Instance.diamondCount.ToString();
-						UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(GameManager.Instance.img_Diamond.gameObject);
-						gameObject.transform.SetParent(GameManager.Instance.m_UIRoot);
-						gameObject.SetActive(true);
+						UnityEngine.GameObject diamondIcon = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(GameManager.Instance.img_Diamond.gameObject);
+						diamondIcon.transform.SetParent(GameManager.Instance.m_UIRoot);
+						diamondIcon.SetActive(true);
 						// This is a fixed local position under the UI root. UpdateNamePosition is
 						// then called with this brick's world position and an offset.
-						gameObject.GetComponent<UnityEngine.RectTransform>().localPosition = new UnityEngine.Vector3(52f, 642f, 0f);
-						gameObject.GetComponent<UnityEngine.RectTransform>().localScale = UnityEngine.Vector3.one;
-						GameManager.Instance.UpdateNamePosition(base.transform.position, gameObject.GetComponent<UnityEngine.RectTransform>(), new UnityEngine.Vector3(2f, 0f, 0f));
+						diamondIcon.GetComponent<UnityEngine.RectTransform>().localPosition = new UnityEngine.Vector3(52f, 642f, 0f);
+						diamondIcon.GetComponent<UnityEngine.RectTransform>().localScale = UnityEngine.Vector3.one;
+						GameManager.Instance.UpdateNamePosition(base.transform.position, diamondIcon.GetComponent<UnityEngine.RectTransform>(), new UnityEngine.Vector3(2f, 0f, 0f));
 						InitBall.box_List.Remove(base.gameObject);
 						InitBall.boxMaxHp_List.Remove(base.gameObject);
 						GameManager.Instance.endOfTurn_Count++;
@@ -96,36 +95,36 @@ public class Item : UnityEngine.MonoBehaviour
 					// frost missile can never aim back at itself.
 					if (InitBall.boxMaxHp_List.Count > 0)
 					{
-						UnityEngine.GameObject gameObject2 = null;
-						int num = 0;
+						UnityEngine.GameObject target = null;
+						int tries = 0;
 						// The loop makes at most three random tries for a non-miss plain box. If
 						// all three fail, or the list empties, the setter returns here. That
 						// return also skips the game-won check and the HP text update at the end
 						// of the setter.
 						while (true)
 						{
-							num++;
+							tries++;
 							if (InitBall.boxMaxHp_List.Count <= 0)
 							{
 								// If the list is empty, no missile is fired.
 								return;
 							}
-							gameObject2 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
-							if (!gameObject2.GetComponent<Item>().monster.miss && gameObject2.GetComponent<Item>().monster.itemType == ItemType.box)
+							target = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
+							if (!target.GetComponent<Item>().monster.miss && target.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
 								break;
 							}
-							if (num == 3)
+							if (tries == 3)
 							{
 								return;
 							}
 						}
-						UnityEngine.GameObject gameObject3 = MonoSingleton<GameObjectPools>.instance.CreateObject("iceBrickEffect", InitEffect.Instance.dic_Effect["IceBrickEffect"], base.transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
+						UnityEngine.GameObject iceMissile = MonoSingleton<GameObjectPools>.instance.CreateObject("iceBrickEffect", InitEffect.Instance.dic_Effect["IceBrickEffect"], base.transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
 						// The effect keeps the y of its prefab but takes the x and z of the broken
 						// brick, so it starts above the brick's cell.
-						gameObject3.transform.position = new UnityEngine.Vector3(base.transform.position.x, gameObject3.transform.position.y, base.transform.position.z);
-						gameObject3.GetComponent<IceMissile>().target = gameObject2.transform;
-						gameObject3.GetComponent<IceMissile>().OnStart();
+						iceMissile.transform.position = new UnityEngine.Vector3(base.transform.position.x, iceMissile.transform.position.y, base.transform.position.z);
+						iceMissile.GetComponent<IceMissile>().target = target.transform;
+						iceMissile.GetComponent<IceMissile>().OnStart();
 					}
 					break;
 				case DropEffect.frostFiveBrick:
@@ -141,22 +140,22 @@ public class Item : UnityEngine.MonoBehaviour
 					{
 						// This makes five random picks. Duplicates and non-box items are dropped,
 						// so between zero and five bricks are frozen.
-						int num2 = 5;
-						System.Collections.Generic.List<UnityEngine.GameObject> list = new System.Collections.Generic.List<UnityEngine.GameObject>();
-						for (int i = 0; i < num2; i++)
+						int count = 5;
+						System.Collections.Generic.List<UnityEngine.GameObject> targets = new System.Collections.Generic.List<UnityEngine.GameObject>();
+						for (int i = 0; i < count; i++)
 						{
-							UnityEngine.GameObject gameObject4 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
-							if (!list.Contains(gameObject4) && gameObject4.GetComponent<Item>().monster.itemType == ItemType.box)
+							UnityEngine.GameObject target = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
+							if (!targets.Contains(target) && target.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
-								list.Add(gameObject4);
+								targets.Add(target);
 							}
 						}
-						for (int j = 0; j < list.Count; j++)
+						for (int j = 0; j < targets.Count; j++)
 						{
-							UnityEngine.GameObject gameObject5 = MonoSingleton<GameObjectPools>.instance.CreateObject("IceRocket", InitEffect.Instance.dic_Effect["IceBrickEffect"], UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
-							gameObject5.transform.position = new UnityEngine.Vector3(base.transform.position.x, gameObject5.transform.position.y, base.transform.position.z);
-							gameObject5.GetComponent<IceMissile>().target = list[j].transform;
-							gameObject5.GetComponent<IceMissile>().OnStart();
+							UnityEngine.GameObject iceMissile = MonoSingleton<GameObjectPools>.instance.CreateObject("IceRocket", InitEffect.Instance.dic_Effect["IceBrickEffect"], UnityEngine.Vector3.zero, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
+							iceMissile.transform.position = new UnityEngine.Vector3(base.transform.position.x, iceMissile.transform.position.y, base.transform.position.z);
+							iceMissile.GetComponent<IceMissile>().target = targets[j].transform;
+							iceMissile.GetComponent<IceMissile>().OnStart();
 						}
 					}
 					break;
@@ -168,70 +167,70 @@ public class Item : UnityEngine.MonoBehaviour
 					// marker carry the visuals.
 					InitBall.boxMaxHp_List.Remove(base.gameObject);
 					{
-						UnityEngine.GameObject gameObject6 = null;
-						int num3 = 0;
+						UnityEngine.GameObject target = null;
+						int tries = 0;
 						while (true)
 						{
-							num3++;
+							tries++;
 							if (InitBall.boxMaxHp_List.Count <= 0)
 							{
 								return;
 							}
-							gameObject6 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
-							if (!gameObject6.GetComponent<Item>().monster.miss && gameObject6.GetComponent<Item>().monster.itemType == ItemType.box)
+							target = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
+							if (!target.GetComponent<Item>().monster.miss && target.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
 								break;
 							}
-							if (num3 == 3)
+							if (tries == 3)
 							{
 								return;
 							}
 						}
 						// Each rocket gets its own Aim marker. The marker is handed to the Missile
 						// through its aim field, so the missile can act on it when it arrives.
-						UnityEngine.GameObject gameObject7 = MonoSingleton<GameObjectPools>.instance.CreateObject("rocket", InitEffect.Instance.dic_Effect["RocketEffect"], InitEffect.Instance.dic_Effect["RocketEffect"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
-						gameObject7.transform.position = new UnityEngine.Vector3(base.transform.position.x, gameObject7.transform.position.y, base.transform.position.z);
-						gameObject7.GetComponent<Missile>().target = gameObject6.transform;
-						gameObject7.GetComponent<Missile>().OnStart();
-						UnityEngine.GameObject gameObject8 = MonoSingleton<GameObjectPools>.instance.CreateObject("Aim", InitEffect.Instance.dic_Effect["Aim"], base.transform.position, UnityEngine.Quaternion.Euler(90f, 0f, 0f));
-						gameObject8.GetComponent<AimAni>().target = gameObject6.transform;
-						gameObject7.GetComponent<Missile>().aim = gameObject8;
-						gameObject8.GetComponent<AimAni>().OnStart();
-						gameObject8.SetActive(true);
+						UnityEngine.GameObject rocket = MonoSingleton<GameObjectPools>.instance.CreateObject("rocket", InitEffect.Instance.dic_Effect["RocketEffect"], InitEffect.Instance.dic_Effect["RocketEffect"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
+						rocket.transform.position = new UnityEngine.Vector3(base.transform.position.x, rocket.transform.position.y, base.transform.position.z);
+						rocket.GetComponent<Missile>().target = target.transform;
+						rocket.GetComponent<Missile>().OnStart();
+						UnityEngine.GameObject aim = MonoSingleton<GameObjectPools>.instance.CreateObject("Aim", InitEffect.Instance.dic_Effect["Aim"], base.transform.position, UnityEngine.Quaternion.Euler(90f, 0f, 0f));
+						aim.GetComponent<AimAni>().target = target.transform;
+						rocket.GetComponent<Missile>().aim = aim;
+						aim.GetComponent<AimAni>().OnStart();
+						aim.SetActive(true);
 					}
 					break;
 				case DropEffect.bombFiveBrick:
 				{
 					// This works like frostFiveBrick: up to five unique plain boxes, fired at with
 					// rockets plus aim markers.
-					int num4 = 5;
+					int count = 5;
 					base.gameObject.SetActive(false);
 					this.isPartInGmae = false;
 					InitBall.box_List.Remove(base.gameObject);
 					InitBall.boxMaxHp_List.Remove(base.gameObject);
-					System.Collections.Generic.List<UnityEngine.GameObject> list2 = new System.Collections.Generic.List<UnityEngine.GameObject>();
+					System.Collections.Generic.List<UnityEngine.GameObject> targets = new System.Collections.Generic.List<UnityEngine.GameObject>();
 					if (InitBall.boxMaxHp_List.Count > 0)
 					{
-						for (int k = 0; k < num4; k++)
+						for (int k = 0; k < count; k++)
 						{
-							UnityEngine.GameObject gameObject9 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
-							if (!list2.Contains(gameObject9) && gameObject9.GetComponent<Item>().monster.itemType == ItemType.box)
+							UnityEngine.GameObject target = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
+							if (!targets.Contains(target) && target.GetComponent<Item>().monster.itemType == ItemType.box)
 							{
-								list2.Add(gameObject9);
+								targets.Add(target);
 							}
 						}
 					}
-					for (int l = 0; l < list2.Count; l++)
+					for (int l = 0; l < targets.Count; l++)
 					{
-						UnityEngine.GameObject gameObject10 = MonoSingleton<GameObjectPools>.instance.CreateObject("rocket", InitEffect.Instance.dic_Effect["RocketEffect"], InitEffect.Instance.dic_Effect["RocketEffect"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
-						gameObject10.transform.position = new UnityEngine.Vector3(base.transform.position.x, gameObject10.transform.position.y, base.transform.position.z);
-						gameObject10.GetComponent<Missile>().target = list2[l].transform;
-						gameObject10.GetComponent<Missile>().OnStart();
-						UnityEngine.GameObject gameObject11 = MonoSingleton<GameObjectPools>.instance.CreateObject("Aim", InitEffect.Instance.dic_Effect["Aim"], base.transform.position, UnityEngine.Quaternion.Euler(90f, 0f, 0f));
-						gameObject11.GetComponent<AimAni>().target = list2[l].transform;
-						gameObject10.GetComponent<Missile>().aim = gameObject11;
-						gameObject11.GetComponent<AimAni>().OnStart();
-						gameObject11.SetActive(true);
+						UnityEngine.GameObject rocket = MonoSingleton<GameObjectPools>.instance.CreateObject("rocket", InitEffect.Instance.dic_Effect["RocketEffect"], InitEffect.Instance.dic_Effect["RocketEffect"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(-89f, 0f, 0f)));
+						rocket.transform.position = new UnityEngine.Vector3(base.transform.position.x, rocket.transform.position.y, base.transform.position.z);
+						rocket.GetComponent<Missile>().target = targets[l].transform;
+						rocket.GetComponent<Missile>().OnStart();
+						UnityEngine.GameObject aim = MonoSingleton<GameObjectPools>.instance.CreateObject("Aim", InitEffect.Instance.dic_Effect["Aim"], base.transform.position, UnityEngine.Quaternion.Euler(90f, 0f, 0f));
+						aim.GetComponent<AimAni>().target = targets[l].transform;
+						rocket.GetComponent<Missile>().aim = aim;
+						aim.GetComponent<AimAni>().OnStart();
+						aim.SetActive(true);
 					}
 					break;
 				}
@@ -247,82 +246,82 @@ public class Item : UnityEngine.MonoBehaviour
 					{
 						if (this.m_row == 14)
 						{
-							UnityEngine.GameObject gameObject12 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject12.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject12.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
-							UnityEngine.GameObject gameObject13 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject13.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject13.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
+							UnityEngine.GameObject laserRight = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserRight.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserRight.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
+							UnityEngine.GameObject laserBack = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserBack.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserBack.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
 						}
 						else if (this.m_row == 29)
 						{
-							UnityEngine.GameObject gameObject14 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject14.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject14.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
-							UnityEngine.GameObject gameObject15 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject15.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject15.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
+							UnityEngine.GameObject laserRight = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserRight.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserRight.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
+							UnityEngine.GameObject laserForward = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserForward.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserForward.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
 						}
 						else
 						{
-							UnityEngine.GameObject gameObject16 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject16.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject16.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
-							UnityEngine.GameObject gameObject17 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject17.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject17.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
-							UnityEngine.GameObject gameObject18 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject18.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject18.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
+							UnityEngine.GameObject laserRight = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserRight.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserRight.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
+							UnityEngine.GameObject laserForward = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserForward.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserForward.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
+							UnityEngine.GameObject laserBack = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserBack.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserBack.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
 						}
 					}
 					else if (this.m_col == 11)
 					{
 						if (this.m_row == 14)
 						{
-							UnityEngine.GameObject gameObject19 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject19.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject19.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
-							UnityEngine.GameObject gameObject20 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject20.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject20.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
+							UnityEngine.GameObject laserLeft = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserLeft.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserLeft.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
+							UnityEngine.GameObject laserBack = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserBack.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserBack.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
 						}
 						else if (this.m_row == 29)
 						{
-							UnityEngine.GameObject gameObject21 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject21.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject21.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
-							UnityEngine.GameObject gameObject22 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject22.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject22.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
+							UnityEngine.GameObject laserLeft = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserLeft.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserLeft.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
+							UnityEngine.GameObject laserForward = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserForward.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserForward.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
 						}
 						else
 						{
-							UnityEngine.GameObject gameObject23 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject23.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject23.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
-							UnityEngine.GameObject gameObject24 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject24.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject24.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
-							UnityEngine.GameObject gameObject25 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-							gameObject25.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
-							gameObject25.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
+							UnityEngine.GameObject laserForward = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserForward.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserForward.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
+							UnityEngine.GameObject laserBack = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserBack.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserBack.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
+							UnityEngine.GameObject laserLeft = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+							laserLeft.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.3f, 0f);
+							laserLeft.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
 						}
 					}
 					else
 					{
-						UnityEngine.GameObject gameObject26 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject26.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject26.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
-						UnityEngine.GameObject gameObject27 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject27.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject27.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
-						UnityEngine.GameObject gameObject28 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject28.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject28.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
-						UnityEngine.GameObject gameObject29 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject29.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject29.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
+						UnityEngine.GameObject laserForward = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserForward.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserForward.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
+						UnityEngine.GameObject laserBack = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserBack.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserBack.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
+						UnityEngine.GameObject laserLeft = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserLeft.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserLeft.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
+						UnityEngine.GameObject laserRight = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserRight.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserRight.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
 					}
 					// Clears the whole row. Every item still in play on row m_row is set to HP 0,
 					// which fires its own drop effect through this setter.
@@ -357,32 +356,32 @@ public class Item : UnityEngine.MonoBehaviour
 					// Edge columns fire one beam inward. Inner columns fire both left and right.
 					if (this.m_col == 0)
 					{
-						UnityEngine.GameObject gameObject30 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject30.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject30.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
+						UnityEngine.GameObject laserRight = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserRight.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserRight.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
 						UnityEngine.Debug.Log("Right");
 					}
 					else if (this.m_col == 11)
 					{
-						UnityEngine.GameObject gameObject31 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject31.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject31.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
+						UnityEngine.GameObject laserLeft = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserLeft.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserLeft.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
 						UnityEngine.Debug.Log("left");
 					}
 					else
 					{
-						UnityEngine.GameObject gameObject32 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject32.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject32.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
-						UnityEngine.GameObject gameObject33 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject33.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject33.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
+						UnityEngine.GameObject laserRight = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserRight.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserRight.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.right;
+						UnityEngine.GameObject laserLeft = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserLeft.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserLeft.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.left;
 					}
-					for (int num5 = 0; num5 < this.col; num5++)
+					for (int m = 0; m < this.col; m++)
 					{
-						if (InitBall.instance.all_Item[this.m_row, num5] != null && InitBall.instance.all_Item[this.m_row, num5].GetComponent<Item>().isPartInGmae)
+						if (InitBall.instance.all_Item[this.m_row, m] != null && InitBall.instance.all_Item[this.m_row, m].GetComponent<Item>().isPartInGmae)
 						{
-							InitBall.instance.all_Item[this.m_row, num5].GetComponent<Item>().HP = 0;
+							InitBall.instance.all_Item[this.m_row, m].GetComponent<Item>().HP = 0;
 						}
 					}
 					GameManager.Instance.endOfTurn_Count++;
@@ -398,30 +397,30 @@ public class Item : UnityEngine.MonoBehaviour
 					// ways.
 					if (this.m_row == 14)
 					{
-						UnityEngine.GameObject gameObject34 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject34.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject34.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
+						UnityEngine.GameObject laserBack = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserBack.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserBack.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
 					}
 					else if (this.m_row == 29)
 					{
-						UnityEngine.GameObject gameObject35 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject35.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject35.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
+						UnityEngine.GameObject laserForward = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserForward.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserForward.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
 					}
 					else
 					{
-						UnityEngine.GameObject gameObject36 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject36.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject36.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
-						UnityEngine.GameObject gameObject37 = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
-						gameObject37.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
-						gameObject37.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
+						UnityEngine.GameObject laserBack = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserBack.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserBack.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.back;
+						UnityEngine.GameObject laserForward = MonoSingleton<GameObjectPools>.instance.CreateObject("LaserBrickcol", InitEffect.Instance.dic_Effect["LaserBrickcol"], InitEffect.Instance.dic_Effect["LaserBrickcol"].transform.position, UnityEngine.Quaternion.identity);
+						laserForward.transform.position = base.transform.position + new UnityEngine.Vector3(0f, 0.2f, 0f);
+						laserForward.GetComponent<LaserBrick>().dir = UnityEngine.Vector3.forward;
 					}
-					for (int num6 = 13; num6 < 29; num6++)
+					for (int n = 13; n < 29; n++)
 					{
-						if (InitBall.instance.all_Item[num6, this.m_col] != null && InitBall.instance.all_Item[num6, this.m_col].GetComponent<Item>().isPartInGmae)
+						if (InitBall.instance.all_Item[n, this.m_col] != null && InitBall.instance.all_Item[n, this.m_col].GetComponent<Item>().isPartInGmae)
 						{
-							InitBall.instance.all_Item[num6, this.m_col].GetComponent<Item>().HP = 0;
+							InitBall.instance.all_Item[n, this.m_col].GetComponent<Item>().HP = 0;
 						}
 					}
 					GameManager.Instance.endOfTurn_Count++;
@@ -439,12 +438,12 @@ public class Item : UnityEngine.MonoBehaviour
 					base.gameObject.SetActive(false);
 					this.isPartInGmae = false;
 					{
-						UnityEngine.GameObject gameObject38 = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(UnityEngine.Resources.Load<UnityEngine.GameObject>("Bomb/Bomb"), base.transform.position + new UnityEngine.Vector3(0f, 0.5f, 0f), UnityEngine.Quaternion.identity, null);
+						UnityEngine.GameObject bomb = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(UnityEngine.Resources.Load<UnityEngine.GameObject>("Bomb/Bomb"), base.transform.position + new UnityEngine.Vector3(0f, 0.5f, 0f), UnityEngine.Quaternion.identity, null);
 						VideoMgr.Instance.PlayVideoAll("炸弹", 1f);
 						// The bomb visual is destroyed after 2 seconds. The area damage is handed
 						// to GameObjectPools.Callback with this item's cell, the board size (30 ×
 						// 12) and a 0.3 value.
-						UnityEngine.Object.Destroy(gameObject38, 2f);
+						UnityEngine.Object.Destroy(bomb, 2f);
 						MonoSingleton<GameObjectPools>.instance.Callback(this.m_row, this.m_col, this.row, this.col, 0.3f);
 						break;
 					}
@@ -616,11 +615,11 @@ public class Item : UnityEngine.MonoBehaviour
 	{
 		// The number of balls granted comes from the TextMesh at child index 2, not from the
 		// monster data. int.Parse throws if that text is not a whole number.
-		int num = int.Parse(base.transform.GetChild(2).GetComponent<UnityEngine.TextMesh>().text);
-		for (int i = 0; i < num; i++)
+		int count = int.Parse(base.transform.GetChild(2).GetComponent<UnityEngine.TextMesh>().text);
+		for (int i = 0; i < count; i++)
 		{
-			UnityEngine.GameObject gameObject = MonoSingleton<GameObjectPools>.instance.CreateObject("Ball", GameManager.Instance.ball_Prefab.gameObject, GameManager.Instance.ori_Pos.position, UnityEngine.Quaternion.identity);
-			GameManager.Instance.ball_List.Add(gameObject.GetComponent<ShootPellet>());
+			UnityEngine.GameObject ball = MonoSingleton<GameObjectPools>.instance.CreateObject("Ball", GameManager.Instance.ball_Prefab.gameObject, GameManager.Instance.ori_Pos.position, UnityEngine.Quaternion.identity);
+			GameManager.Instance.ball_List.Add(ball.GetComponent<ShootPellet>());
 			// The ball count is updated after every spawn, so the UI always matches
 			// ball_List.Count.
 			GameManager.Instance.UpdateBallCount(GameManager.Instance.ball_List.Count);
@@ -629,7 +628,7 @@ public class Item : UnityEngine.MonoBehaviour
 		// ball_Count is also raised only in WUJIN mode.
 		if (InitBall.instance.WUJIN)
 		{
-			GameManager.Instance.ball_Count += num;
+			GameManager.Instance.ball_Count += count;
 		}
 	}
 
@@ -685,8 +684,7 @@ public class Item : UnityEngine.MonoBehaviour
 		}
 		this.isDrop = this.monster.drop;
 		this.isObstacle = this.monster.stopDrop;
-		CrashEffect crashEffect = this.monster.crashEffect;
-		if (crashEffect == CrashEffect.order)
+		if (this.monster.crashEffect == CrashEffect.order)
 		{
 			this.childFirePos = base.transform.Find("8_sprotate/8_Mesh/firePos");
 			this.parent = base.transform.Find("8_sprotate/8_Mesh");
@@ -796,7 +794,7 @@ public class Item : UnityEngine.MonoBehaviour
 	/// This runs when the drop tween finishes. Items already removed from play are skipped, and the
 	/// rest re-register their area.
 	/// </summary>
-	public void GameFail()
+	public void OnDropComplete()
 	{
 		if (!base.gameObject.activeInHierarchy && !this.isPartInGmae)
 		{
@@ -918,23 +916,23 @@ public class Item : UnityEngine.MonoBehaviour
 	public Mat SetColor(int max_Hp, int currentHp, float ration = 0.2f)
 	{
 		Mat result = Mat.blue;
-		if ((float)currentHp <= (float)max_Hp * ration)
+		if (currentHp <= max_Hp * ration)
 		{
 			result = Mat.yellow;
 		}
-		else if ((float)currentHp > (float)max_Hp * ration && (float)currentHp <= (float)max_Hp * ration * 2f)
+		else if (currentHp > max_Hp * ration && currentHp <= max_Hp * ration * 2f)
 		{
 			result = Mat.green;
 		}
-		else if ((float)currentHp > (float)max_Hp * ration * 2f && (float)currentHp <= (float)max_Hp * ration * 3f)
+		else if (currentHp > max_Hp * ration * 2f && currentHp <= max_Hp * ration * 3f)
 		{
 			result = Mat.blue;
 		}
-		else if ((float)currentHp > (float)max_Hp * ration * 3f && (float)currentHp <= (float)max_Hp * ration * 4f)
+		else if (currentHp > max_Hp * ration * 3f && currentHp <= max_Hp * ration * 4f)
 		{
 			result = Mat.violet;
 		}
-		else if ((float)currentHp > (float)max_Hp * ration * 4f)
+		else if (currentHp > max_Hp * ration * 4f)
 		{
 			result = Mat.red;
 		}
@@ -1016,8 +1014,8 @@ public class Item : UnityEngine.MonoBehaviour
 	private void TwDropAni(float dis = 0.26f)
 	{
 		// The item slides to y 0 and moves back in z by dis × dropGrid. For example, 0.26 × 1 =
-		// 0.26 units over 0.3 s. GameFail runs when the slide ends.
-		base.gameObject.transform.DOMove(new UnityEngine.Vector3(base.gameObject.transform.position.x, 0f, base.gameObject.transform.position.z - dis * (float)this.dropGrid), 0.3f, false).SetEase(Ease.InOutSine).OnComplete(new TweenCallback(this.GameFail));
+		// 0.26 units over 0.3 s. OnDropComplete runs when the slide ends.
+		base.gameObject.transform.DOMove(new UnityEngine.Vector3(base.gameObject.transform.position.x, 0f, base.gameObject.transform.position.z - dis * this.dropGrid), 0.3f).SetEase(Ease.InOutSine).OnComplete(this.OnDropComplete);
 	}
 
 	/// <summary>
@@ -1030,9 +1028,9 @@ public class Item : UnityEngine.MonoBehaviour
 		this.sequeue?.Kill();
 		this.sequeue = DOTween.Sequence();
 		this.sequeue.Append(this.hp_Text.transform.DOScale(-0.005f, 0.1f).SetLoops(1, LoopType.Restart)).SetUpdate(true);
-		this.sequeue.Join(this.txtMat.DOFade(0.02f, 0.15f).SetDelay(0.04f).SetLoops(1, LoopType.Restart).OnComplete(new TweenCallback(this.OnCompleteTxtHp))).SetUpdate(true);
+		this.sequeue.Join(this.txtMat.DOFade(0.02f, 0.15f).SetDelay(0.04f).SetLoops(1, LoopType.Restart).OnComplete(this.OnCompleteTxtHp)).SetUpdate(true);
 		this.sequeue.SetAutoKill(false);
-		this.sequeue.Pause<Sequence>();
+		this.sequeue.Pause();
 	}
 
 	/// <summary>
@@ -1097,24 +1095,23 @@ public class Item : UnityEngine.MonoBehaviour
 	public void CreateDieEffect(UnityEngine.Material mat)
 	{
 		// The pooled effect is keyed by the monster id and returned to the pool after 0.7 s.
-		UnityEngine.GameObject gameObject = MonoSingleton<Pools>.instance.CreateObject(this.monster.id, GameManager.Instance.effect, base.transform.position + new UnityEngine.Vector3(0f, 0.35f, 0f), UnityEngine.Quaternion.identity);
-		this.dieEffect = gameObject.GetComponent<UnityEngine.ParticleSystem>();
+		UnityEngine.GameObject effect = MonoSingleton<Pools>.instance.CreateObject(this.monster.id, GameManager.Instance.effect, base.transform.position + new UnityEngine.Vector3(0f, 0.35f, 0f), UnityEngine.Quaternion.identity);
+		this.dieEffect = effect.GetComponent<UnityEngine.ParticleSystem>();
 		this.ChangeParticleColor(mat);
-		MonoSingleton<Pools>.instance.MyDestory(gameObject, 0.7f);
+		MonoSingleton<Pools>.instance.MyDestory(effect, 0.7f);
 	}
 
 	public void CollideFlashFunc(UnityEngine.GameObject go)
 	{
-		CrashEffect crashEffect = this.monster.crashEffect;
-		switch (crashEffect)
+		switch (this.monster.crashEffect)
 		{
 		case CrashEffect.singleLineRow:
 		{
 			this.nextEndOfTurn = true;
 			// Row laser: every non-miss active item in this row takes 2 damage, including this
 			// item.
-			UnityEngine.GameObject gameObject = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineRow", InitEffect.Instance.dic_Effect["Lasercow"], InitEffect.Instance.dic_Effect["Lasercow"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 0f, 0f)));
-			gameObject.transform.position = new UnityEngine.Vector3(gameObject.transform.position.x, gameObject.transform.position.y, base.transform.position.z);
+			UnityEngine.GameObject rowLaser = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineRow", InitEffect.Instance.dic_Effect["Lasercow"], InitEffect.Instance.dic_Effect["Lasercow"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 0f, 0f)));
+			rowLaser.transform.position = new UnityEngine.Vector3(rowLaser.transform.position.x, rowLaser.transform.position.y, base.transform.position.z);
 			for (int i = 0; i < (int)InitBall.instance.all_Item.GetLongLength(1); i++)
 			{
 				if (InitBall.instance.all_Item[this.m_row, i] != null && !InitBall.instance.all_Item[this.m_row, i].GetComponent<Item>().monster.miss && InitBall.instance.all_Item[this.m_row, i].activeSelf)
@@ -1127,8 +1124,8 @@ public class Item : UnityEngine.MonoBehaviour
 		case CrashEffect.singleLineCol:
 		{
 			this.nextEndOfTurn = true;
-			UnityEngine.GameObject gameObject2 = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineCol", InitEffect.Instance.dic_Effect["Lasercol"], InitEffect.Instance.dic_Effect["Lasercol"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 90f, 0f)));
-			gameObject2.transform.position = new UnityEngine.Vector3(base.transform.position.x, gameObject2.transform.position.y, gameObject2.transform.position.z);
+			UnityEngine.GameObject colLaser = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineCol", InitEffect.Instance.dic_Effect["Lasercol"], InitEffect.Instance.dic_Effect["Lasercol"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 90f, 0f)));
+			colLaser.transform.position = new UnityEngine.Vector3(base.transform.position.x, colLaser.transform.position.y, colLaser.transform.position.z);
 			// The column loop stops at GetLongLength(0) - 1, so the bottom row of the grid takes
 			// no damage.
 			for (int j = 0; j < (int)InitBall.instance.all_Item.GetLongLength(0) - 1; j++)
@@ -1143,8 +1140,8 @@ public class Item : UnityEngine.MonoBehaviour
 		case CrashEffect.corss:
 		{
 			this.nextEndOfTurn = true;
-			UnityEngine.GameObject gameObject3 = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineRow", InitEffect.Instance.dic_Effect["Lasercow"], InitEffect.Instance.dic_Effect["Lasercow"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 0f, 0f)));
-			gameObject3.transform.position = new UnityEngine.Vector3(gameObject3.transform.position.x, gameObject3.transform.position.y, base.transform.position.z);
+			UnityEngine.GameObject rowLaser = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineRow", InitEffect.Instance.dic_Effect["Lasercow"], InitEffect.Instance.dic_Effect["Lasercow"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 0f, 0f)));
+			rowLaser.transform.position = new UnityEngine.Vector3(rowLaser.transform.position.x, rowLaser.transform.position.y, base.transform.position.z);
 			for (int k = 0; k < (int)InitBall.instance.all_Item.GetLongLength(1); k++)
 			{
 				if (InitBall.instance.all_Item[this.m_row, k] != null && !InitBall.instance.all_Item[this.m_row, k].GetComponent<Item>().monster.miss && InitBall.instance.all_Item[this.m_row, k].activeSelf)
@@ -1152,8 +1149,8 @@ public class Item : UnityEngine.MonoBehaviour
 					InitBall.instance.all_Item[this.m_row, k].GetComponent<Item>().HP -= 2;
 				}
 			}
-			UnityEngine.GameObject gameObject4 = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineCol", InitEffect.Instance.dic_Effect["Lasercol"], InitEffect.Instance.dic_Effect["Lasercol"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 90f, 0f)));
-			gameObject4.transform.position = new UnityEngine.Vector3(base.transform.position.x, gameObject4.transform.position.y, gameObject4.transform.position.z);
+			UnityEngine.GameObject colLaser = MonoSingleton<GameObjectPools>.instance.CreateObject("singeLeLineCol", InitEffect.Instance.dic_Effect["Lasercol"], InitEffect.Instance.dic_Effect["Lasercol"].transform.position, UnityEngine.Quaternion.Euler(new UnityEngine.Vector3(90f, 90f, 0f)));
+			colLaser.transform.position = new UnityEngine.Vector3(base.transform.position.x, colLaser.transform.position.y, colLaser.transform.position.z);
 			for (int l = 0; l < (int)InitBall.instance.all_Item.GetLongLength(0) - 1; l++)
 			{
 				if (InitBall.instance.all_Item[l, this.m_col] != null && !InitBall.instance.all_Item[l, this.m_col].GetComponent<Item>().monster.miss && InitBall.instance.all_Item[l, this.m_col].activeSelf)
@@ -1166,17 +1163,17 @@ public class Item : UnityEngine.MonoBehaviour
 		case CrashEffect.disOrder:
 		{
 			this.nextEndOfTurn = true;
-			// Random.Range with ints excludes the maximum. num is 0..3, so a bounce is 50/50 left
+			// Random.Range with ints excludes the maximum. side is 0..3, so a bounce is 50/50 left
 			// or right, by 30 to 59 degrees from +z.
-			int num = UnityEngine.Random.Range(0, 4);
-			int num2 = UnityEngine.Random.Range(30, 60);
-			if (num <= 1)
+			int side = UnityEngine.Random.Range(0, 4);
+			int angle = UnityEngine.Random.Range(30, 60);
+			if (side <= 1)
 			{
-				go.GetComponent<ShootPellet>().tst_Dir = UnityEngine.Quaternion.AngleAxis((float)num2, UnityEngine.Vector3.up) * new UnityEngine.Vector3(0f, 0f, 1f);
+				go.GetComponent<ShootPellet>().tst_Dir = UnityEngine.Quaternion.AngleAxis(angle, UnityEngine.Vector3.up) * new UnityEngine.Vector3(0f, 0f, 1f);
 			}
 			else
 			{
-				go.GetComponent<ShootPellet>().tst_Dir = UnityEngine.Quaternion.AngleAxis((float)(-(float)num2), UnityEngine.Vector3.up) * new UnityEngine.Vector3(0f, 0f, 1f);
+				go.GetComponent<ShootPellet>().tst_Dir = UnityEngine.Quaternion.AngleAxis(-angle, UnityEngine.Vector3.up) * new UnityEngine.Vector3(0f, 0f, 1f);
 			}
 			break;
 		}
@@ -1204,8 +1201,7 @@ public class Item : UnityEngine.MonoBehaviour
 	/// </summary>
 	public void BoutBrickFunc()
 	{
-		CrashEffect crashEffect = this.monster.crashEffect;
-		switch (crashEffect)
+		switch (this.monster.crashEffect)
 		{
 		case CrashEffect.flash:
 			if (this.isFlashBrick)
@@ -1213,26 +1209,25 @@ public class Item : UnityEngine.MonoBehaviour
 				this.flashCount = UnityEngine.Random.Range(4, 7);
 				for (int i = 0; i < this.flashCount; i++)
 				{
-					UnityEngine.GameObject gameObject = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
+					UnityEngine.GameObject target = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
 					// Only plain boxes and triangles are chosen. Duplicates and other types are
 					// skipped, so fewer than flashCount targets can be chosen.
-					if (!this.flashObj.Contains(gameObject))
+					if (!this.flashObj.Contains(target))
 					{
-						ItemType itemType = gameObject.GetComponent<Item>().monster.itemType;
-						ItemType itemType2 = itemType;
-						if (itemType2 == ItemType.box)
+						ItemType itemType = target.GetComponent<Item>().monster.itemType;
+						if (itemType == ItemType.box)
 						{
-							this.flashObj.Add(gameObject);
+							this.flashObj.Add(target);
 						}
 						else
 						{
-							switch (itemType2)
+							switch (itemType)
 							{
 							case ItemType.leftBottomTriangle:
 							case ItemType.leftTopTriangle:
 							case ItemType.rightBottomTriangle:
 							case ItemType.rightTopTriangle:
-								this.flashObj.Add(gameObject);
+								this.flashObj.Add(target);
 								break;
 							}
 						}
@@ -1249,27 +1244,26 @@ public class Item : UnityEngine.MonoBehaviour
 			// missing slot gets one random try.
 			if (this.flashCount != this.flashObj.Count)
 			{
-				int num = this.flashCount - this.flashObj.Count;
-				for (int j = 0; j < num; j++)
+				int missing = this.flashCount - this.flashObj.Count;
+				for (int j = 0; j < missing; j++)
 				{
-					UnityEngine.GameObject gameObject2 = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
-					if (!this.flashObj.Contains(gameObject2))
+					UnityEngine.GameObject target = InitBall.boxMaxHp_List[UnityEngine.Random.Range(0, InitBall.boxMaxHp_List.Count)];
+					if (!this.flashObj.Contains(target))
 					{
-						ItemType itemType3 = gameObject2.GetComponent<Item>().monster.itemType;
-						ItemType itemType4 = itemType3;
-						if (itemType4 == ItemType.box)
+						ItemType itemType = target.GetComponent<Item>().monster.itemType;
+						if (itemType == ItemType.box)
 						{
-							this.flashObj.Add(gameObject2);
+							this.flashObj.Add(target);
 						}
 						else
 						{
-							switch (itemType4)
+							switch (itemType)
 							{
 							case ItemType.leftBottomTriangle:
 							case ItemType.leftTopTriangle:
 							case ItemType.rightBottomTriangle:
 							case ItemType.rightTopTriangle:
-								this.flashObj.Add(gameObject2);
+								this.flashObj.Add(target);
 								break;
 							}
 						}
@@ -1279,8 +1273,8 @@ public class Item : UnityEngine.MonoBehaviour
 			for (int k = 0; k < this.flashObj.Count; k++)
 			{
 				this.flashObj[k].GetComponent<Item>().HP -= 2;
-				ItemType itemType5 = this.flashObj[k].GetComponent<Item>().monster.itemType;
-				switch (itemType5)
+				ItemType itemType = this.flashObj[k].GetComponent<Item>().monster.itemType;
+				switch (itemType)
 				{
 				case ItemType.box:
 				case ItemType.leftBottomTriangle:
@@ -1316,10 +1310,10 @@ public class Item : UnityEngine.MonoBehaviour
 		if (GameManager.Instance.flashEffectCount <= 50)
 		{
 			GameManager.Instance.flashEffectCount++;
-			UnityEngine.GameObject gameObject = MonoSingleton<GameObjectPools>.instance.CreateObject("brickFlash", InitEffect.Instance.dic_Effect["FlashBrick"], UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
-			gameObject.GetComponent<UnityEngine.LineRenderer>().SetPosition(0, new UnityEngine.Vector3(this.child.transform.position.x, 0.3f, this.child.transform.position.z));
-			gameObject.GetComponent<UnityEngine.LineRenderer>().SetPosition(1, new UnityEngine.Vector3(flashObj.transform.position.x, 0.3f, flashObj.transform.position.z));
-			MonoSingleton<GameObjectPools>.instance.MyDestoryFlashEffect(gameObject, 0.05f, 1);
+			UnityEngine.GameObject flashLine = MonoSingleton<GameObjectPools>.instance.CreateObject("brickFlash", InitEffect.Instance.dic_Effect["FlashBrick"], UnityEngine.Vector3.zero, UnityEngine.Quaternion.identity);
+			flashLine.GetComponent<UnityEngine.LineRenderer>().SetPosition(0, new UnityEngine.Vector3(this.child.transform.position.x, 0.3f, this.child.transform.position.z));
+			flashLine.GetComponent<UnityEngine.LineRenderer>().SetPosition(1, new UnityEngine.Vector3(flashObj.transform.position.x, 0.3f, flashObj.transform.position.z));
+			MonoSingleton<GameObjectPools>.instance.MyDestoryFlashEffect(flashLine, 0.05f, 1);
 		}
 	}
 
@@ -1327,7 +1321,6 @@ public class Item : UnityEngine.MonoBehaviour
 	{
 		yield return new UnityEngine.WaitForSeconds(timer);
 		go.SetActive(false);
-		yield break;
 	}
 
 	/// <summary>
@@ -1355,8 +1348,7 @@ public class Item : UnityEngine.MonoBehaviour
 	/// </summary>
 	public Monster IceBrick(int id)
 	{
-		Monster monster = new Monster();
-		monster = InitBall.instance.initLevelData.monster_Dic[id];
+		Monster monster = InitBall.instance.initLevelData.monster_Dic[id];
 		this.isObstacle = monster.stopDrop;
 		this.isDrop = monster.drop;
 		this.IsShowHp(monster.hpShow);
@@ -1434,9 +1426,9 @@ public class Item : UnityEngine.MonoBehaviour
 	/// <summary>
 	/// These are the board size used for bounds checks: 30 rows × 12 columns.
 	/// </summary>
-	private int row = 30;
+	private int row = UtilPath.row;
 
-	private int col = 12;
+	private int col = UtilPath.col;
 
 	public int dropGrid = 1;
 
