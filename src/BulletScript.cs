@@ -15,7 +15,7 @@ public class BulletScript : MonoBehaviour {
 
         // Atan2 gives the direction to the target in radians from the x axis; converted to
         // degrees.
-        float rz = Mathf.Atan2(dy, dx) * 180 / 3.1415927f;//ratoate z  弧度数转换成角度
+        float rz = Mathf.Atan2(dy, dx) * 180 / Mathf.PI;//ratoate z  弧度数转换成角度
         // Translate moves along local up, which at z = 0 points along +y, 90 degrees in Atan2
         // terms.
         rz -= MAX_ROTATION;

@@ -10,7 +10,7 @@ using UnityEngine;
 public class EndLessMgr : MonoBehaviour
 {
     private int m_Row = 18;
-    private int m_Col = 12;
+    private int m_Col = UtilPath.col;
 
     public BallGrade ballGrade = BallGrade.one;
 
@@ -205,11 +205,11 @@ public class EndLessMgr : MonoBehaviour
     void Start()
     {
         initLevelData = new InitLevelData();
-        initLevelData.ReadGeneralExcel("BallGeneral");
+        initLevelData.ReadGeneralExcel(UtilPath.BALLGENERALTABLE);
         list_Item = new List<GameObject>();
         indexList = new List<int>();
         // Column indices 0 to 11 that are still free in the new row.
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < m_Col; i++)
         {
             indexList.Add(i);
         }
@@ -279,7 +279,7 @@ public class EndLessMgr : MonoBehaviour
         list_Item.Clear();
         indexList.Clear();
         // The free columns are restored for the next turn.
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < m_Col; i++)
         {
             indexList.Add(i);
         }

@@ -264,7 +264,6 @@ public class GameManager : MonoBehaviour
         // Field of view grows with the square of the screen's height/width ratio. For 1920x1080
         // the ratio is 1.778, its square 3.160, giving 5.193 * 3.160 + 40.82 ≈ 57.2 degrees.
         Camera.main.fieldOfView =   5.193f * Mathf.Pow((float)Screen.height / Screen.width, 2) + 40.82f;
-        // Screen.sleepTimeout -1 is SleepTimeout.NeverSleep, so the screen stays on during play.
         Application.targetFrameRate = 120;
         diamondTextCount.text = diamondCount.ToString();
         ori_Pos = GameObject.Find("ori_Pos").GetComponent<Transform>();
@@ -292,7 +291,7 @@ public class GameManager : MonoBehaviour
         // gameScale is limited to 0.2 to 2 in the Inspector and sets the starting time scale.
         Time.timeScale = gameScale;
         GetTotalLevel.Instance.totalLevel++;
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     /// <summary>
@@ -387,8 +386,8 @@ public class GameManager : MonoBehaviour
             {
                 // An id with no sprite falls back to the default skin.
                 ball_List[i].transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite =ballSkinMgr.dic_ballSkin["46"];
-                ball_List[i].transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
-                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = 0.08f;
+                ball_List[i].transform.localScale = new Vector3(UtilConst.littileScaleBall, UtilConst.littileScaleBall, UtilConst.littileScaleBall);
+                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = UtilConst.littleScaleTrail;
                 ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().endWidth = 0f;
             }
             return;
@@ -407,20 +406,20 @@ public class GameManager : MonoBehaviour
             // values.
             if (tail.Equals("5"))
             {
-                ball_List[i].transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
-                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = 0.08f;
+                ball_List[i].transform.localScale = new Vector3(UtilConst.littileScaleBall, UtilConst.littileScaleBall, UtilConst.littileScaleBall);
+                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = UtilConst.littleScaleTrail;
 
             }
             else if (tail.Equals("6"))
             {
-                ball_List[i].transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = 0.1f;
+                ball_List[i].transform.localScale = new Vector3(UtilConst.middleScaleBall, UtilConst.middleScaleBall, UtilConst.middleScaleBall);
+                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = UtilConst.middleScaleTrail;
 
             }
             else if (tail.Equals("7"))
             {
-                ball_List[i].transform.localScale = new Vector3(0.55f, 0.55f, 0.55f);
-                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = 0.11f;
+                ball_List[i].transform.localScale = new Vector3(UtilConst.bigScaleBall, UtilConst.bigScaleBall, UtilConst.bigScaleBall);
+                ball_List[i].transform.GetChild(1).gameObject.GetComponent<TrailRenderer>().startWidth = UtilConst.bigScaleTrail;
             }
 
         }
@@ -744,7 +743,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     void ShowLastRowBrick()
     {
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < UtilPath.col; i++)
         {
             // Only the 12 columns of currentRow are scanned. Bricks are revealed and added to
             // boxMaxHp_List only when isDrop is set.
@@ -801,7 +800,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void CalcWaring()
     {
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < UtilPath.col; i++)
         {
             // Any live brick in row 28 turns the warning on and ends the scan.
             if (InitBall.instance.all_Item[28, i] != null && InitBall.instance.all_Item[28, i].GetComponent<Item>().isPartInGmae == true)
@@ -817,7 +816,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void IsCalcCanDrop()
     {
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < UtilPath.col; i++)
         {
             if (InitBall.instance.all_Item[29, i] != null && InitBall.instance.all_Item[29, i].GetComponent<Item>().isPartInGmae == true)
             {
@@ -859,7 +858,7 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void FlickerSpriteWaringtwo()
     {
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < UtilPath.col; i++)
         {
             // Row 27 holding any live brick plays the second flicker.
             if (InitBall.instance.all_Item[27, i] != null && InitBall.instance.all_Item[27, i].GetComponent<Item>().isPartInGmae == true)

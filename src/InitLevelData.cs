@@ -29,7 +29,7 @@ public class InitLevelData : MonoBehaviour
     {
         mapArray = LoadDataMonster(index + "/map");
         hpArray = LoadDataMonster(index + "/hp");
-        ReadGeneralExcel("BallGeneral");
+        ReadGeneralExcel(UtilPath.BALLGENERALTABLE);
     }
     /// <summary>
     /// 读取以","分割的excel地图表

@@ -37,7 +37,7 @@ public class LevelPropItem : MonoBehaviour
     /// </summary>
     private void FlyCallBack()
     {
-        for (int i = 0; i < 12; i++)
+        for (int i = 0; i < UtilPath.col; i++)
         {
             if (InitBall.instance.all_Item[rowDestory,i] != null && InitBall.instance.all_Item[rowDestory, i].GetComponent<Item>().isPartInGmae && InitBall.instance.all_Item[rowDestory,i].GetComponent<Item>().monster.affect)
             {
@@ -75,7 +75,7 @@ public class LevelPropItem : MonoBehaviour
                 // only one row per use.
                 for (int i = 29; i >=13 ; i--)
                 {
-                    for (int j = 0; j < 12; j++)
+                    for (int j = 0; j < UtilPath.col; j++)
                     {
                         if (InitBall.instance.all_Item[i,j]!=null&& InitBall.instance.all_Item[i, j].GetComponent<Item>().isPartInGmae && InitBall.instance.all_Item[i,j].GetComponent<Item>().monster.affect)
                         {

@@ -28,7 +28,7 @@ public class ModelCon : MonoBehaviour {
         }
     }
     void LoadResourceModel() {
-        GameObject[] temp = Resources.LoadAll<GameObject>("Models");
+        GameObject[] temp = Resources.LoadAll<GameObject>(UtilPath.MODELSPATH);
         for (int i = 0; i < temp.Length; i++)
         {
             // The key is the name part before the first underscore, e.g. "12_cube" gives 12. A

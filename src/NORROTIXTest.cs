@@ -96,12 +96,12 @@ public class NORROTIXTest : MonoBehaviour
 
     public void Btn_showBanner1()
     {
-        AdsManager.Instance?.ShowBanner(1);
+        AdsManager.Instance?.ShowBanner(Banner.ONE);
     }
 
     public void Btn_showBanner2()
     {
-        AdsManager.Instance?.ShowBanner(2);
+        AdsManager.Instance?.ShowBanner(Banner.TWO);
     }
 
     public void Btn_hideBanner()
