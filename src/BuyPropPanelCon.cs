@@ -60,22 +60,22 @@ public class BuyPropPanelCon : UIPanel
       
         int row = strArr.GetLength(0);
         int vol = strArr.GetLength(1);
-        int price = 0;
+        int addProp = 0;
         // Rows 0 to 2 are header rows; data starts at row 3.
         for (int i = 3; i < row; i++)
         {
             string taskId = strArr[i, 0];
-            string prop_Name = strArr[i, 1];
+            string id_Icon = strArr[i, 1];
             // Convert.ToInt32 throws FormatException on an empty or non-numeric cell, which stops
             // the rows after it from loading.
-            price = System.Convert.ToInt32(strArr[i, 2]);
+            addProp = System.Convert.ToInt32(strArr[i, 2]);
             int getWay =  System.Convert.ToInt32(strArr[i, 3]);
-            int amount =  System.Convert.ToInt32(strArr[i, 4]);
-            string id_Icon = strArr[i, 5];
-            string id_btn = strArr[i, 6];
-            string txt_btn = strArr[i, 7];
-            // Column order: id, name, price, getWay, amount, icon, button sprite, button text.
-            Prop prop = new Prop(taskId, prop_Name, price, getWay, amount, id_Icon, id_btn, txt_btn);
+            int price =  System.Convert.ToInt32(strArr[i, 4]);
+            string id_btn = strArr[i, 5];
+            string id_btn2 = strArr[i, 6];
+            string prop_Name = strArr[i, 7];
+            // Column order: id, icon, amount, getWay, price, button sprite, sprite on the button, name.
+            Prop prop = new Prop(taskId, id_Icon, addProp, getWay, price, id_btn, id_btn2, prop_Name);
             BuyPropItem clone = Instantiate(buyPropItem, scollViewParent);
             clone.prop = prop;
             clone.OnStart();

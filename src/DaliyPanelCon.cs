@@ -55,9 +55,9 @@ public class DaliyPanelCon : UIPanel
             int _addCount = System.Convert.ToInt32(mearr[i, 4]);
             string _txt = mearr[i, 5];
 
-            Daliy diamond = new Daliy(_taskid, _dayid, _id_Icon, _id_ItemImg, _addCount, _txt);
+            Daliy daliy = new Daliy(_taskid, _dayid, _id_Icon, _id_ItemImg, _addCount, _txt);
 
-            daliyItemArray[i - 3].daliy = diamond;
+            daliyItemArray[i - 3].daliy = daliy;
             daliyItemArray[i - 3].OnSrart();
 
         }

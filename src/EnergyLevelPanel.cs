@@ -50,25 +50,25 @@ public class EnergyLevelPanel : UIPanel
         int rows = array.GetLength(0);
         int cols = array.GetLength(1);
 
-        string id, id_Btn, btn2;
+        string id, id_Icon, id_Btn2;
         int addEnergy;
-        int price;
         int getWay;
+        int price;
+        string id_Btn;
         string btnText;
-        string description;
 
         for (int i = 3; i < rows; i++)
         {
             id = array[i, 0];
-            id_Btn = array[i, 1];
+            id_Icon = array[i, 1];
             addEnergy = System.Convert.ToInt32(array[i, 2]);
-            price = System.Convert.ToInt32(array[i, 3]);
-            getWay = System.Convert.ToInt32(array[i, 4]);
-            btnText = array[i, 5];
-            btn2 = array[i, 6];
-            description = array[i, 7];
+            getWay = System.Convert.ToInt32(array[i, 3]);
+            price = System.Convert.ToInt32(array[i, 4]);
+            id_Btn = array[i, 5];
+            id_Btn2 = array[i, 6];
+            btnText = array[i, 7];
 
-            Energy energy = new Energy(id, id_Btn, addEnergy, price, getWay, btnText, btn2, description);
+            Energy energy = new Energy(id, id_Icon, addEnergy, getWay, price, id_Btn, id_Btn2, btnText);
             EnergyLevelItem energyLevel = Instantiate(energyItem, scollViewParent);
             energyLevel.energy = energy;
             energyLevel.OnStart();

@@ -53,24 +53,24 @@ public class MainDiamondPanel : UIPanel
         int rows = array.GetLength(0);
         int cols = array.GetLength(1);
 
-        string id, id_Btn, id_Btn2;
-        int addCount;
-        float money;
+        string id, id_Icon, illustrate;
         int getWay;
-        string name, moneyStr, description;
+        float money;
+        int addCount;
+        string id_Btn, id_Btn2, moneyStr;
         for (int i = 3; i < rows; i++)
         {
             id = array[i, 0];
-            id_Btn = array[i, 1];
-            id_Btn2 = array[i, 2];
-            addCount = System.Convert.ToInt32(array[i, 3]);
+            id_Icon = array[i, 1];
+            illustrate = array[i, 2];
+            getWay = System.Convert.ToInt32(array[i, 3]);
             money = (float)System.Convert.ToDouble(array[i, 4]);
-            getWay = System.Convert.ToInt32(array[i, 5]);
-            name = array[i, 6];
-            moneyStr = array[i, 7];
-            description = array[i, 8];
+            addCount = System.Convert.ToInt32(array[i, 5]);
+            id_Btn = array[i, 6];
+            id_Btn2 = array[i, 7];
+            moneyStr = array[i, 8];
 
-            Diamond diamond = new Diamond(id, id_Btn, id_Btn2, addCount, money, getWay, name, moneyStr, description);
+            Diamond diamond = new Diamond(id, id_Icon, illustrate, getWay, money, addCount, id_Btn, id_Btn2, moneyStr);
             MainDiamondItem mainDiamondItem = Instantiate(diamondItem, itemParent);
             mainDiamondItem.diamond = diamond;
             mainDiamondItem.OnStart();

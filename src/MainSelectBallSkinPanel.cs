@@ -48,24 +48,24 @@ public class MainSelectBallSkinPanel : UIPanel
         string[,] array = MainGameLoadData.Instance.ballskinArray;
         int row = array.GetLength(0);
         int column = array.GetLength(1);
-        string id_icon, skin_name, id_ball, txtbtn;
-        int price, totalwin;
-        string id_btn, id_btn2, is_money, imgScale;
-        // Rows 0–2 are headers. Columns: icon, name, initial state, button text, price, totalwin,
-        // button sprites, is_money, scale sprite.
+        string taskId, id_Icon, skin_Name, id_Ball;
+        int getWay, price;
+        string id_btn, id_btn2, imgScale, txtbtn;
+        // Rows 0–2 are headers. Columns: task id, icon, name, initial state, get way, price,
+        // button sprites, size sprite, button text.
         for (int i = 3; i < row; i++)
         {
-            id_icon = array[i, 0];
-            skin_name = array[i, 1];
-            id_ball = array[i, 2];
-            txtbtn = array[i, 3];
-            price = System.Convert.ToInt32(array[i, 4]);
-            totalwin = System.Convert.ToInt32(array[i, 5]);
+            taskId = array[i, 0];
+            id_Icon = array[i, 1];
+            skin_Name = array[i, 2];
+            id_Ball = array[i, 3];
+            getWay = System.Convert.ToInt32(array[i, 4]);
+            price = System.Convert.ToInt32(array[i, 5]);
             id_btn = array[i, 6];
             id_btn2 = array[i, 7];
-            is_money = array[i, 8];
-            imgScale = array[i, 9];
-            BallSkin ballskin = new BallSkin(id_icon, skin_name, id_ball, txtbtn, price, totalwin, id_btn, id_btn2, is_money, imgScale);
+            imgScale = array[i, 8];
+            txtbtn = array[i, 9];
+            BallSkin ballskin = new BallSkin(taskId, id_Icon, skin_Name, id_Ball, getWay, price, id_btn, id_btn2, imgScale, txtbtn);
             MainBallSkinItem item = Instantiate<MainBallSkinItem>(mainBallSkinItem, scollViewParent);
             item.ballSkin = ballskin;
             item.OnStart();

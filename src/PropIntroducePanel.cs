@@ -25,17 +25,17 @@ public class PropIntroducePanel : UIPanel
         string[,] array = MainGameLoadData.Instance.propIntroduce;
         int row = array.GetLength(0);
         int column = array.GetLength(1);
-        string id_icon, skin_name, id_1, id_2;
+        string tastId, id_Icon, name, introduce;
 
         // Rows 0–2 are headers; columns are task id, icon, name and introduction, passed in that
         // order.
         for (int i = 3; i < row; i++)
         {
-            id_icon = array[i, 0];
-            skin_name = array[i, 1];
-            id_1 = array[i, 2];
-            id_2 = array[i, 3];
-            PropIntroduce item_introduce = new PropIntroduce(id_icon, skin_name, id_1, id_2);
+            tastId = array[i, 0];
+            id_Icon = array[i, 1];
+            name = array[i, 2];
+            introduce = array[i, 3];
+            PropIntroduce item_introduce = new PropIntroduce(tastId, id_Icon, name, introduce);
             propIntroduceItem item = Instantiate<propIntroduceItem>(propIntroduceitem, scollViewParent);
             item.propIntroduce = item_introduce;
             item.OnStart();

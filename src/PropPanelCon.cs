@@ -55,36 +55,36 @@ public class PropPanelCon : UIPanel
     /// </summary>
     private void LoadData()
     {
-        string[,] ballArray = LoadUIData.Instance.diamondArray;
-        int rowCount = ballArray.GetLength(0);
-        int columnCount = ballArray.GetLength(1);
-        string level, name, icon;
+        string[,] diamondArray = LoadUIData.Instance.diamondArray;
+        int rowCount = diamondArray.GetLength(0);
+        int columnCount = diamondArray.GetLength(1);
+        string id, id_Icon, illustrate;
         int need;
-        float mulDiamond;
-        int mulDarw;
-        string introduction;
-        string prop1;
-        string prop2;
-        int price = 0;
+        float money;
+        int addCount;
+        string id_Btn;
+        string id_Btn2;
+        string moneyStr;
+        int getWay = 0;
         // Rows 0 to 2 are skipped as table header rows; offers start at row 3, and a table with
         // three or fewer rows adds no items.
         for (int row = 3; row < rowCount; row++)
         {
-            level = ballArray[row, 0];
-            name = ballArray[row, 1];
-            icon = ballArray[row, 2];
-            price = Convert.ToInt32(ballArray[row, 3]);
-            mulDiamond = (float)Convert.ToDouble(ballArray[row, 4]);
-            mulDarw = Convert.ToInt32(ballArray[row, 5]);
-            introduction = ballArray[row, 6];
-            prop1 = ballArray[row, 7];
-            prop2 = ballArray[row, 8];
-            Diamond diamond = new Diamond(level, name, icon, price, mulDiamond, mulDarw, introduction, prop1, prop2);
+            id = diamondArray[row, 0];
+            id_Icon = diamondArray[row, 1];
+            illustrate = diamondArray[row, 2];
+            getWay = Convert.ToInt32(diamondArray[row, 3]);
+            money = (float)Convert.ToDouble(diamondArray[row, 4]);
+            addCount = Convert.ToInt32(diamondArray[row, 5]);
+            id_Btn = diamondArray[row, 6];
+            id_Btn2 = diamondArray[row, 7];
+            moneyStr = diamondArray[row, 8];
+            Diamond diamond = new Diamond(id, id_Icon, illustrate, getWay, money, addCount, id_Btn, id_Btn2, moneyStr);
             // Each row gets its own instance under itemParent, so calling LoadData again adds
             // duplicates beside the existing items.
-            DiamondItem bs = GameObject.Instantiate<DiamondItem>(diamondItem, itemParent);
-            bs.diamond = diamond;
-            bs.OnStart();
+            DiamondItem item = GameObject.Instantiate<DiamondItem>(diamondItem, itemParent);
+            item.diamond = diamond;
+            item.OnStart();
         }
     }
 }

@@ -61,35 +61,35 @@ public class SelectBallFaceCon : UIPanel
         string[,] ballArray = LoadUIData.Instance.ballskinArray;
         int rowCount = ballArray.GetLength(0);
         int columnCount = ballArray.GetLength(1);
-        string type, name, icon, introduction;
-        int price, isGive;
-        string prop1;
-        string prop2;
-        string animatorName;
-        string prop3;
+        string taskId, id_Icon, skin_Name, id_Ball;
+        int getWay, price;
+        string id_btn;
+        string id_btn2;
+        string imgScale;
+        string txtbtn;
         // Rows 0 to 2 are header rows; skins start at row 3, and every cell from column 0 to 9
         // must exist.
         for (int row = 3; row < rowCount; row++)
         {
-            type = ballArray[row, 0];
-            name = ballArray[row, 1];
-            icon = ballArray[row, 2];
-            introduction = ballArray[row, 3];
-            // Price and isGive must be integer text, or Convert.ToInt32 throws and the remaining
+            taskId = ballArray[row, 0];
+            id_Icon = ballArray[row, 1];
+            skin_Name = ballArray[row, 2];
+            id_Ball = ballArray[row, 3];
+            // getWay and price must be integer text, or Convert.ToInt32 throws and the remaining
             // rows are not loaded.
-            price = Convert.ToInt32(ballArray[row, 4]);
-            isGive = Convert.ToInt32(ballArray[row, 5]);
-            prop1 = ballArray[row, 6];
-            prop2 = ballArray[row, 7];
-            animatorName = ballArray[row, 8];
-            prop3 = ballArray[row, 9];
-            BallSkin ballSkin = new BallSkin(type, name, icon, introduction, price, isGive, prop1, prop2, animatorName, prop3);
-            BallSkinItem bs = GameObject.Instantiate<BallSkinItem>(ballSkinItem, scollViewParent);
-            bs.ballSkin = ballSkin;
-            bs.OnStart();
+            getWay = Convert.ToInt32(ballArray[row, 4]);
+            price = Convert.ToInt32(ballArray[row, 5]);
+            id_btn = ballArray[row, 6];
+            id_btn2 = ballArray[row, 7];
+            imgScale = ballArray[row, 8];
+            txtbtn = ballArray[row, 9];
+            BallSkin ballSkin = new BallSkin(taskId, id_Icon, skin_Name, id_Ball, getWay, price, id_btn, id_btn2, imgScale, txtbtn);
+            BallSkinItem item = GameObject.Instantiate<BallSkinItem>(ballSkinItem, scollViewParent);
+            item.ballSkin = ballSkin;
+            item.OnStart();
             // The list keeps every spawned item; it is never cleared here, so a second load
             // appends a full duplicate set.
-            list_BallSkinItem.Add(bs);
+            list_BallSkinItem.Add(item);
         }
     }
 }
