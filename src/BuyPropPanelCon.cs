@@ -59,7 +59,6 @@ public class BuyPropPanelCon : UIPanel
         string[,] strArr = LoadUIData.Instance.propArray;
       
         int row = strArr.GetLength(0);
-        int vol = strArr.GetLength(1);
         int addProp = 0;
         // Rows 0 to 2 are header rows; data starts at row 3.
         for (int i = 3; i < row; i++)

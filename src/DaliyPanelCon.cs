@@ -42,7 +42,6 @@ public class DaliyPanelCon : UIPanel
         string[,] mearr = LoadUIData.Instance.daliyArray;
 
         int iRow = mearr.GetLength(0);
-        int iCol = mearr.GetLength(1);
 
         for (int i = 3; i < iRow; i++)
 

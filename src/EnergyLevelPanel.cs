@@ -48,7 +48,6 @@ public class EnergyLevelPanel : UIPanel
         string[,] array = MainGameLoadData.Instance.energyArray;
 
         int rows = array.GetLength(0);
-        int cols = array.GetLength(1);
 
         string id, id_Icon, id_Btn2;
         int addEnergy;

@@ -54,7 +54,6 @@ public class EnergyPanelCon : UIPanel
         string[,] mearr = LoadUIData.Instance.energyArray;
 
         int iRow = mearr.GetLength(0);
-        int iCol = mearr.GetLength(1);
 
         for (int i = 3; i < iRow; i++)
 

@@ -89,7 +89,7 @@ public class FailPanel : MonoBehaviour
     {
         LanlaFenSdk.onEvent("在 " + PlayerPrefsMgr.Instance.GetCurrentLevel() + "   关的失败界面", "玩家点击了观看视频领取钻石按钮");
             // Diamonds are granted only in VideoPlayOver, when the ad reports completion.
-            InitNORROTIX.Instance.Btn_playVideoAds(new CallBackCompleteViewVideo(VideoPlayOver));
+            InitNORROTIX.Instance.Btn_playVideoAds(VideoPlayOver);
     }
 
     public void AddListenerNormal()

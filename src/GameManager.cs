@@ -767,7 +767,6 @@ public class GameManager : MonoBehaviour
     {
         Vector2 ScreenPos = Camera.main.WorldToScreenPoint(ori + offsetPos);
         Vector2 localpos;
-        localpos = new Vector2();
         // Screen point converts into canvas space through UI_Camera. The label keeps its old
         // position when the conversion fails.
         if (RectTransformUtility.ScreenPointToLocalPointInRectangle(ui_Canvas.transform as RectTransform, ScreenPos, UI_Camera, out localpos))

@@ -73,7 +73,7 @@ public class InitLevelData : MonoBehaviour
     /// <param name="excelName"></param>
     public void ReadGeneralExcel(string excelName)
     {
-        ballGeneralExcel = Resources.Load<TextAsset>(excelName) as TextAsset;
+        ballGeneralExcel = Resources.Load<TextAsset>(excelName);
         string[] ballArray = ballGeneralExcel.text.Split('\n');
         //数据行数
         int tempRow = ballArray.Length - 1;

@@ -13,7 +13,6 @@ public class LevelPropPanel : UIPanel
     {
         string[,] array = MainGameLoadData.Instance.levelPropArray;
         int row = array.GetLength(0);
-        int column = array.GetLength(1);
         string taskid, id_Icon, name;
         int effect=0;
         // The first three table rows are headers; data starts at row 3. Columns: id, icon, name,

@@ -224,8 +224,7 @@ public class LineSprite : MonoBehaviour
 
     private Vector3 LimitPos(Vector3 p1, Vector3 dir, float dis, out Vector3 p3)
     {
-        Vector3 p2 = Vector3.zero;
-        p2 = p1 + dir.normalized * dis;
+        Vector3 p2 = p1 + dir.normalized * dis;
         p3 = p1 - dir.normalized * dis;
         return p2;
     }

@@ -51,7 +51,6 @@ public class MainDiamondPanel : UIPanel
         string[,] array = MainGameLoadData.Instance.diamondArray;
 
         int rows = array.GetLength(0);
-        int cols = array.GetLength(1);
 
         string id, id_Icon, illustrate;
         int getWay;

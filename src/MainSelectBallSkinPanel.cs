@@ -47,7 +47,6 @@ public class MainSelectBallSkinPanel : UIPanel
     {
         string[,] array = MainGameLoadData.Instance.ballskinArray;
         int row = array.GetLength(0);
-        int column = array.GetLength(1);
         string taskId, id_Icon, skin_Name, id_Ball;
         int getWay, price;
         string id_btn, id_btn2, imgScale, txtbtn;

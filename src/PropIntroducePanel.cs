@@ -24,7 +24,6 @@ public class PropIntroducePanel : UIPanel
     {
         string[,] array = MainGameLoadData.Instance.propIntroduce;
         int row = array.GetLength(0);
-        int column = array.GetLength(1);
         string tastId, id_Icon, name, introduce;
 
         // Rows 0–2 are headers; columns are task id, icon, name and introduction, passed in that

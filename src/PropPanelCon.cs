@@ -57,9 +57,7 @@ public class PropPanelCon : UIPanel
     {
         string[,] diamondArray = LoadUIData.Instance.diamondArray;
         int rowCount = diamondArray.GetLength(0);
-        int columnCount = diamondArray.GetLength(1);
         string id, id_Icon, illustrate;
-        int need;
         float money;
         int addCount;
         string id_Btn;

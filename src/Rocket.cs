@@ -67,7 +67,6 @@ public class Rocket : MonoBehaviour{
             lookVector = (Target.position + new Vector3(0, 0.25f, 0) - transform.position).normalized;
         }
 
-        float angel = Vector3.Angle(transform.forward, lookVector);
 
 
 

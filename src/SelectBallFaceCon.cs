@@ -60,7 +60,6 @@ public class SelectBallFaceCon : UIPanel
     {
         string[,] ballArray = LoadUIData.Instance.ballskinArray;
         int rowCount = ballArray.GetLength(0);
-        int columnCount = ballArray.GetLength(1);
         string taskId, id_Icon, skin_Name, id_Ball;
         int getWay, price;
         string id_btn;

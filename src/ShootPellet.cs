@@ -101,14 +101,12 @@ public class ShootPellet : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads the field temp_Item, which every caller has just set to the argument. Only
-    /// ironCloseBox reflects the ball, off the normal of the ray that hit it; other types leave
-    /// tst_Dir unchanged.
+    /// Only ironCloseBox reflects the ball, off the normal of the ray that hit it; other types
+    /// leave tst_Dir unchanged.
     /// </summary>
     private void WhenHpEqualOneButNoChuan(Item temp_item, Vector3 normal)
     {
-        ItemType temp_ItemType = temp_Item.monster.itemType;
-        switch (temp_ItemType)
+        switch (temp_item.monster.itemType)
         {
             case ItemType.ironCloseBox:
                 tst_Dir = Vector3.Reflect(direction, normal);

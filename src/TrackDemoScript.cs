@@ -16,7 +16,7 @@ public class TrackDemoScript : MonoBehaviour
     public void Fire()
     {
         //创建子弹
-        GameObject bullet = (GameObject)GameObject.Instantiate(Resources.Load<GameObject>("Prefab/Bullet"),
+        GameObject bullet = GameObject.Instantiate(Resources.Load<GameObject>("Prefab/Bullet"),
                           player.transform.position,
                           Quaternion.identity);
         //制定目标

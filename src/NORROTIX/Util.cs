@@ -14,10 +14,9 @@ namespace NORROTIX
         {
             Debug.Log("get callback data: " + data);
 
-            Dictionary<string, System.Object> dic = new Dictionary<string, System.Object>();
             // Returns null when the parsed value is not a string-keyed dictionary; callers must
             // check.
-            dic = DCGJSON.Json.Deserialize(data) as Dictionary<string, System.Object>;
+            Dictionary<string, System.Object> dic = DCGJSON.Json.Deserialize(data) as Dictionary<string, System.Object>;
             Debug.Log("解析的dic为:" + dic);
 
             return dic;
