@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class ddddd : MonoBehaviour {
+public class ParticleColorTest : MonoBehaviour {
 
     public Dictionary<Mat, Material> mat_Dic = new Dictionary<Mat, Material>();
     public Material test_mat;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 [RequireComponent(typeof(Rigidbody))]
 
-public class tttttt : MonoBehaviour
+public class BounceTest : MonoBehaviour
 {
     public Rigidbody ri;
     public Vector3 v;
