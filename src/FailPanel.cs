@@ -184,8 +184,8 @@ public class FailPanel : MonoBehaviour
     /// </summary>
     private void CalcMultiple()
     {
-        int m_multipleDiamond = UnityEngine.Random.Range(1, 101);
-        if (m_multipleDiamond <= 15)
+        int roll = UnityEngine.Random.Range(1, 101);
+        if (roll <= 15)
         {
             Debug.Log("15%");
             if (StarRating.Instance.starGrade == 1)
@@ -203,7 +203,7 @@ public class FailPanel : MonoBehaviour
                 multipleDiamond = UnityEngine.Random.Range(2, 4);
             }
         }
-        else if (m_multipleDiamond > 15 && m_multipleDiamond <= 65)
+        else if (roll > 15 && roll <= 65)
         {
             Debug.Log("50  %");
             if (StarRating.Instance.starGrade == 1)
@@ -219,7 +219,7 @@ public class FailPanel : MonoBehaviour
                 multipleDiamond = UnityEngine.Random.Range(4, 6);
             }
         }
-        else if (m_multipleDiamond > 65 && m_multipleDiamond <= 90)
+        else if (roll > 65 && roll <= 90)
         {
             Debug.Log("25%");
             if (StarRating.Instance.starGrade == 1)
@@ -235,7 +235,7 @@ public class FailPanel : MonoBehaviour
                 multipleDiamond = UnityEngine.Random.Range(7, 9);
             }
         }
-        else if (m_multipleDiamond > 90 && m_multipleDiamond <= 100)
+        else if (roll > 90 && roll <= 100)
         {
             Debug.Log("10%");
             if (StarRating.Instance.starGrade == 1)

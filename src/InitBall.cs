@@ -66,14 +66,14 @@ public class InitBall : MonoBehaviour
     /// </summary>
     public void LoadMat(string path, Dictionary<Mat, Material> temp_Mat, string mattype)
     {
-        Material[] temp1 = Resources.LoadAll<Material>("Materials/" + path);
-        for (int i = 0; i < temp1.Length; i++)
+        Material[] mats = Resources.LoadAll<Material>("Materials/" + path);
+        for (int i = 0; i < mats.Length; i++)
         {
-            string tempStr = temp1[i].name.Split('_')[0];
-            Mat temp2 = (Mat)System.Enum.Parse(typeof(Mat), tempStr);
-            if (!temp_Mat.ContainsKey(temp2))
+            string key = mats[i].name.Split('_')[0];
+            Mat mat = (Mat)System.Enum.Parse(typeof(Mat), key);
+            if (!temp_Mat.ContainsKey(mat))
             {
-                temp_Mat.Add(temp2,temp1[i]);
+                temp_Mat.Add(mat,mats[i]);
             }
         }
         Debug.Log(mattype + "材质得数量 ##  " + temp_Mat.Count);

@@ -38,21 +38,21 @@ public class JudgeCanIsDrop : MonoBehaviour
     }
     public void JudgeMySelfStaterow1col1(GameObject go, int dropGrid)
     {
-        JUDGE(go, dropGrid);
+        JudgeAbove(go, dropGrid);
     }
     public void JudgeMySelfStaterow1col2(GameObject go, int dropGrid)
     {
-        JUDGE(go, dropGrid);
-        JUDGE2(go, dropGrid);
+        JudgeAbove(go, dropGrid);
+        JudgeAboveRight(go, dropGrid);
     }
     public void JudgeMySelfStaterow2col2(GameObject go, int dropGrid)
     {
-        JUDGE(go, dropGrid);
-        JUDGE2(go, dropGrid);
-        JUDGE3(go, dropGrid);
-        JUDGE4(go, dropGrid);
+        JudgeAbove(go, dropGrid);
+        JudgeAboveRight(go, dropGrid);
+        JudgeBelow(go, dropGrid);
+        JudgeBelowRight(go, dropGrid);
     }
-    void JUDGE(GameObject go, int dropGrid)
+    void JudgeAbove(GameObject go, int dropGrid)
     {
         int row = go.GetComponent<Item>().m_row;
         int gameObject_Col = go.GetComponent<Item>().m_col;
@@ -79,7 +79,7 @@ public class JudgeCanIsDrop : MonoBehaviour
         }    
     }
 
-    void JUDGE2(GameObject go, int dropGrid)
+    void JudgeAboveRight(GameObject go, int dropGrid)
     {
         int row = go.GetComponent<Item>().m_row;
         int gameObject_Col = go.GetComponent<Item>().m_col;
@@ -105,7 +105,7 @@ public class JudgeCanIsDrop : MonoBehaviour
             }
         }     
     }
-    void JUDGE3(GameObject go,int dropGrid)
+    void JudgeBelow(GameObject go,int dropGrid)
     {
         int row = go.GetComponent<Item>().m_row;
         int gameObject_Col = go.GetComponent<Item>().m_col;
@@ -133,7 +133,7 @@ public class JudgeCanIsDrop : MonoBehaviour
             }
         }   
     }
-    void JUDGE4(GameObject go, int dropGrid)
+    void JudgeBelowRight(GameObject go, int dropGrid)
     {
         int row = go.GetComponent<Item>().m_row;
         int gameObject_Col = go.GetComponent<Item>().m_col;

@@ -6,7 +6,7 @@ using UnityEngine;
 public class LanlaFenSdk
 {
     public static string JAVA_CLASS = "cn.lanlafen.sdk.LanlafenService";
-    private static string UNTIFY_CLASS = "com.unity3d.player.UnityPlayer";
+    private static string UNITY_CLASS = "com.unity3d.player.UnityPlayer";
 
     static AndroidJavaClass agent = null,
                             unityClass = null;
@@ -26,7 +26,7 @@ public class LanlaFenSdk
     {
         if (unityClass == null)
         {
-            unityClass = new AndroidJavaClass(UNTIFY_CLASS);
+            unityClass = new AndroidJavaClass(UNITY_CLASS);
         }
         return unityClass;
     }

@@ -69,7 +69,7 @@ public class VideoMgr : MonoBehaviour
         }
     }
 
-    public void PlayVideo(string key,float speed = 1,float pitch=1)
+    public void PlayVideo(string key,float volume = 1,float pitch=1)
     {
         if (PlayerPrefsMgr.Instance.IsOpenedSound == false) return;
         // A sound that is already playing is not restarted. A key that was never loaded throws
@@ -77,17 +77,17 @@ public class VideoMgr : MonoBehaviour
         if (au_Dic[key].isPlaying == false)
         {
             au_Dic[key].Play();
-            au_Dic[key].volume = speed;
+            au_Dic[key].volume = volume;
             au_Dic[key].pitch = pitch;
         }
     }
 
-    public void PlayVideoAll(string key, float speed = 1)
+    public void PlayVideoAll(string key, float volume = 1)
     {
         if (PlayerPrefsMgr.Instance.IsOpenedSound == false) return;
         // Unlike PlayVideo, this restarts the clip even while it is playing.
         au_Dic[key].Play();
-        au_Dic[key].volume = speed;
+        au_Dic[key].volume = volume;
     }
 
     void OnDestroy()

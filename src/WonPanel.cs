@@ -215,10 +215,10 @@ public class WonPanel : MonoBehaviour {
 
     private void CalcMultiple()
     {
-        // Integer Random.Range excludes its upper bound, so a is 1 to 100. The bands split it 15,
-        // 50, 25 and 10 percent.
-        int a = Random.Range(1, 101);
-        if (a <= 15)//15% 概率
+        // Integer Random.Range excludes its upper bound, so roll is 1 to 100. The bands split it
+        // 15, 50, 25 and 10 percent.
+        int roll = Random.Range(1, 101);
+        if (roll <= 15)//15% 概率
         {
             Debug.Log("15%");
             if (StarRating.Instance.starGrade == 1)//1星
@@ -235,7 +235,7 @@ public class WonPanel : MonoBehaviour {
                 multipleDiamond = Random.Range(2, 4);
             }
         }
-        else if (a > 15 && a <= 65)//50 %概率
+        else if (roll > 15 && roll <= 65)//50 %概率
         {
             Debug.Log("50  %");
             if (StarRating.Instance.starGrade == 1)//1星
@@ -251,7 +251,7 @@ public class WonPanel : MonoBehaviour {
                 multipleDiamond = Random.Range(4, 6);
             }
         }
-        else if (a > 65 && a <= 90)//25% 概率
+        else if (roll > 65 && roll <= 90)//25% 概率
         {
             Debug.Log("25%");
             if (StarRating.Instance.starGrade == 1)//1星
@@ -267,7 +267,7 @@ public class WonPanel : MonoBehaviour {
                 multipleDiamond = Random.Range(7, 9);
             }
         }
-        else if (a > 90 && a <= 100)//10% 概率
+        else if (roll > 90 && roll <= 100)//10% 概率
         {
             Debug.Log("10%");
             if (StarRating.Instance.starGrade == 1)//1星
