@@ -4,7 +4,7 @@ using Player;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game scene's jobs, played from the start.</summary>
+/// <summary>The game scene, played from the start.</summary>
 public class GameTests : LevelTest
 {
     [Fact]
