@@ -311,11 +311,11 @@ public class GameManager : MonoBehaviour
 
     /// <summary>
     /// A release lasts one frame, so the shot is read here: FixedUpdate may run no step or
-    /// several in a frame.
+    /// several in a frame. As FixedUpdate, it takes no shot while time stands still (paused).
     /// </summary>
     private void Update()
     {
-        if (!gameFail && !gameWon && endOfTurn == true)
+        if (!gameFail && !gameWon && endOfTurn == true && Time.timeScale > 0)
         {
             ShootBall();
         }

@@ -219,10 +219,14 @@ public class GameTests : LevelTest
         Run("click stopBtn");
         Assert.Equal(0, Time.timeScale);
         Assert.Contains("[SDK] NORROTIXPlug.showBanner(1)", Printed);
+        Run(shots[0], "wait 3");
+        Assert.Equal((true, 0, 0f), (Game.endOfTurn, Game.bout, Time.timeScale));
         Run("click PausePanel/btn_Video");
         Assert.Equal(0, PlayerPrefs.GetInt("BGSound"));
         Run("click btn_Continue");
         Assert.Equal((1f, false), (Time.timeScale, Showing("PausePanel")));
+        Run(shots[0]);
+        Assert.Equal((false, 1), (Game.endOfTurn, Game.bout));
 
         GameManager before = Game;
         Run("click stopBtn", "click PausePanel/btn_Restart", "click PausePanel/RestartPanel/btn_Confirm", "wait 0.1");
